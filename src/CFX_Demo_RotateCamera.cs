@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Orbits this transform around rotationCenter, about the world Y axis.
+/// </summary>
+public class CFX_Demo_RotateCamera : MonoBehaviour 
+{
+	public Transform rotationCenter;
+	public float speed = 30;
+	/// <summary>
+	/// Static, so one switch pauses every instance at once.
+	/// </summary>
+	public static bool rotating = true;
+	void Update()
+	{
+		if(rotating)
+		{
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+		}
+	}
+}

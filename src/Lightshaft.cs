@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Lightshaft : MonoBehaviour {
+  void Awake() {
+    if (Global.isLowCpuDevice) {
+      Destroy(this.gameObject);
+    }
+  }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class PackageButton : MonoBehaviour {
+    public main _main;
+    public UILocalize lb;
+    public UISprite ico;
+	// Use this for initialization
+	void Start () {
+        rereash();
+	}
+
+    /// <summary>
+    /// The label and icon name the view the next click will open. There is no case for Shop, so in
+    /// that state they keep their last setting.
+    /// </summary>
+    public void rereash()
+    {
+        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Package)
+        {
+            lb.key = "Package";
+            lb.Localize();
+            ico.spriteName = "bagIco";
+            ico.transform.localScale = new Vector3(50, 55, 1);
+        }
+        else if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Equipment)
+        {
+            lb.key = "Store";
+            lb.Localize();
+            ico.spriteName = "shopIco";
+            ico.transform.localScale = new Vector3(50, 40, 1);
+        }
+    }
+
+    void OnClick()
+    {
+        // The click goes from Package to Equipment, or from Equipment to Shop. Clicking in Shop
+        // leaves the status as it is and only refreshes.
+        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Package)
+        {
+            Global.EquipmentShopStatus = EquipmentAndShopStaus.Equipment;
+        }
+        else if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Equipment)
+        {
+            Global.EquipmentShopStatus = EquipmentAndShopStaus.Shop;
+        }
+
+        _main.goNowStatus();
+        Global.ItemSelectedBg.show(false);
+        Global.TextContent.show(false);
+        
+    }
+}
