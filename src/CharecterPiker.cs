@@ -1467,7 +1467,7 @@ public class CharecterPiker : MonoBehaviour {
 					if(tepchat != null && tepchat.currentStatus != CharecterStatusEnum.Occupy) {
 						// Elliy, Aaron and Jessie gather any nearby unit. Other types gather only
 						// units of their own type.
-						if(pikedCScript.Chartcer == CharecterEnum.Elliy || pikedCScript.Chartcer == CharecterEnum.Aaron || pikedCScript.Chartcer == CharecterEnum.Jessie) {
+						if(pikedCScript.Chartcer == CharecterEnum.Avery || pikedCScript.Chartcer == CharecterEnum.Aaron || pikedCScript.Chartcer == CharecterEnum.Jessie) {
 							tepchat.beSelected();
 							
 							// linecount runs from 0 to 15 before it stops, so at most 16 lines are

@@ -30,7 +30,7 @@ public class GoAttack : MonoBehaviour
 			odistance = Mathf.Infinity;
 			posde = transform.position;
 			foreach (var item in Global.myteam) {
-				if (item!=null && item.thisTeam == TeamEnum.team1 && item.HPValue>0) {
+				if (item!=null && item.thisTeam == TeamEnum.A && item.HPValue>0) {
 					diffc = item.transform.position - posde;
 					curDistance = diffc.sqrMagnitude;
 					if (curDistance < odistance) {

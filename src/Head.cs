@@ -142,8 +142,8 @@ public class Head : MonoBehaviour {
 		}
 		
 		Weapon_slot.charcter=charcter;
-		// A slot holding ClothEnum.none counts as empty.
-		if(PlayerItem.weapon.thisitem!=ClothEnum.none){
+		// A slot holding Item_Enmum.None counts as empty.
+		if(PlayerItem.weapon.thisitem!=Item_Enmum.None){
 			
 			Weapon_slot.uibtn.isenb=true;
 			Weapon_slot.setItem(new Item_cloth(PlayerItem.weapon.INo));
@@ -156,7 +156,7 @@ public class Head : MonoBehaviour {
 		}
 		
 		Cloth_slot.charcter=charcter;
-		if(PlayerItem.cloth.thisitem!=ClothEnum.none){
+		if(PlayerItem.cloth.thisitem!=Item_Enmum.None){
 			
 			Cloth_slot.uibtn.isenb=true;
 			Cloth_slot.itLv = PlayerItem.cloth.Lv;
@@ -169,7 +169,7 @@ public class Head : MonoBehaviour {
 		}
 		
 		Head_slot.charcter=charcter;
-		if(PlayerItem.headItem.thisitem!=ClothEnum.none){			
+		if(PlayerItem.headItem.thisitem!=Item_Enmum.None){			
 			Head_slot.uibtn.isenb=true;
 			Head_slot.itLv =PlayerItem.headItem.Lv;
 			Head_slot.setItem(new Item_cloth(PlayerItem.headItem.INo));
@@ -181,7 +181,7 @@ public class Head : MonoBehaviour {
 		}
 		
 		RingLeft.charcter=charcter;
-		if(PlayerItem.JewelryL.thisitem!=ClothEnum.none){
+		if(PlayerItem.JewelryL.thisitem!=Item_Enmum.None){
 			RingLeft.uibtn.isenb=true;
 			RingLeft.itLv =PlayerItem.JewelryL.Lv;
 			RingLeft.setItem(new Item_cloth(PlayerItem.JewelryL.INo));
@@ -192,7 +192,7 @@ public class Head : MonoBehaviour {
 		}
 		
 		RingRight.charcter=charcter;
-		if(PlayerItem.JewelryR.thisitem!=ClothEnum.none){
+		if(PlayerItem.JewelryR.thisitem!=Item_Enmum.None){
 			
 			RingRight.uibtn.isenb=true;
 			RingRight.itLv=PlayerItem.JewelryR.Lv;

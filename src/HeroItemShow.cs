@@ -390,7 +390,7 @@ public class HeroItemShow : MonoBehaviour {
 		}
 
         //衣服装备加载
-		if(_PlayerItem.cloth.thisitem!=Item_Enmum.NoItem)
+		if(_PlayerItem.cloth.thisitem!=Item_Enmum.None)
 		{
             //隐藏当前衣服
 			foreach(Transform defChild in clothContainer.transform) {
@@ -524,7 +524,7 @@ public class HeroItemShow : MonoBehaviour {
             }
 		}
 		//武器装备加载
-		if(_PlayerItem.weapon.thisitem!=Item_Enmum.NoItem)
+		if(_PlayerItem.weapon.thisitem!=Item_Enmum.None)
 		{
 			wuqiContainerLeft.SetActive(true);
 			// The right container is optional and null-checked; the left one is assumed to be set.

@@ -47,7 +47,7 @@ public class ItemSelectedBg : MonoBehaviour
         if (slot.uibtn.isenb)
         {
             btn.gameObject.SetActive(true);
-            if (slot.from == ItemSlotEnum.Shop)
+            if (slot.from == ItemSlotEnum.Store)
             {
                 btn.flag = 1;
                 btnTxt.key = "buy";

@@ -77,11 +77,11 @@ public class ItemSlot : MonoBehaviour
             {
 
                 // Shop items can't be dragged, so pressing them only shows details, at level 0.
-                if (from != ItemSlotEnum.Shop)
+                if (from != ItemSlotEnum.Store)
                 {
                     ispressed = true;
                 }
-                if (from == ItemSlotEnum.Shop)
+                if (from == ItemSlotEnum.Store)
                 {
                     itLv = 0;
                     NGUITools.PlaySound(placeSound);
@@ -150,7 +150,7 @@ public class ItemSlot : MonoBehaviour
 		}
 		else
         {
-            if (from != ItemSlotEnum.Shop)
+            if (from != ItemSlotEnum.Store)
             {
                 // tepslot holds whatever slot Update last found under the cursor. If it is null,
                 // the drop hit nothing and only the icon is put back.

@@ -1896,7 +1896,7 @@ public class Level1_1 :MonoBehaviour
             foreach (CharecterBaseScript ttt in Global.myteam)
             {
 
-                if (ttt.currentStatus == CharecterStatusEnum.None)
+                if (ttt.currentStatus == CharecterStatusEnum.Idle)
                 {
                    
                     yipian = Physics.OverlapSphere(ttt.transform.position, 6.0f, 1 << 10);

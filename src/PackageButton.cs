@@ -10,12 +10,11 @@ public class PackageButton : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The label and icon name the view the next click will open. There is no case for Shop, so in
-    /// that state they keep their last setting.
+    /// The label and icon name the view the next click will open.
     /// </summary>
     public void rereash()
     {
-        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Package)
+        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Shop)
         {
             lb.key = "Package";
             lb.Localize();
@@ -33,9 +32,8 @@ public class PackageButton : MonoBehaviour {
 
     void OnClick()
     {
-        // The click goes from Package to Equipment, or from Equipment to Shop. Clicking in Shop
-        // leaves the status as it is and only refreshes.
-        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Package)
+        // The click goes from Shop to Equipment, or from Equipment to Shop.
+        if (Global.EquipmentShopStatus == EquipmentAndShopStaus.Shop)
         {
             Global.EquipmentShopStatus = EquipmentAndShopStaus.Equipment;
         }

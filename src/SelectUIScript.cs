@@ -159,7 +159,7 @@ public class SelectUIScript : MonoBehaviour {
 	        }
             // Each type has its own offset and a narrow near/far range, tuned to frame that model.
             // Types not listed use the final else.
-            if (pkchater.Chartcer == CharecterEnum.TowerBuilder)
+            if (pkchater.Chartcer == CharecterEnum.Avery)
             {
                 huazhonghuaCamera.transform.localPosition = new Vector3(0.004224777f, -0.3416678f, 0.317602f);
                 huazhonghuaCamera.near = 1.2f;

@@ -485,7 +485,7 @@ public class storyLine1_2A : MonoBehaviour
 		{
 			foreach (CharecterBaseScript coms in Global.myteam)
 			{
-				if (coms.currentStatus == CharecterStatusEnum.Normal)
+				if (coms.currentStatus == CharecterStatusEnum.Idle)
 				{
 					yipian = Physics.OverlapSphere(coms.transform.position, 6, 1 << 10);
 					if (yipian.Length >= 3)

@@ -428,7 +428,7 @@ public class storyLine2_3 : MonoBehaviour
             {
                 // Any leftover enemies of the three excluded types are killed outright so the
                 // field is cleared before the win screen.
-                ttt.behit(99999f);
+                ttt.behit(99999f, null);
             }
             // WaitForSeconds runs on scaled time, so at 0.2 the 0.6 second wait lasts about 3 real
             // seconds. The slow motion covers the zoom-in to field of view 10.
@@ -502,7 +502,7 @@ public class storyLine2_3 : MonoBehaviour
                 // dealing the finishing damage.
                 if (ttt != null)
                 {
-                    ttt.behit(99999f);
+                    ttt.behit(99999f, null);
                 }
             }
             Time.timeScale = 0.2f;

@@ -230,12 +230,12 @@ public class storyLine3_1 : MonoBehaviour
 				// and the order is then skipped.
 				if (EN5s[0] != null)
 				{
-					EN5s[0].GoOccupy(ifrally: true, BulidingEnum.Crystal, useskill: true);
+					EN5s[0].GoOccupy(true, BulidingEnum.Crystal, true);
 				}
 			}
 			else if (EN5s[0] != null)
 			{
-				EN5s[0].GoOccupy(ifrally: false, BulidingEnum.Crystal, useskill: true);
+				EN5s[0].GoOccupy(false, BulidingEnum.Crystal, true);
 			}
 		}
 		// The list is never shrunk, so once it has an entry this keeps re-checking every 5 to 7 s
@@ -257,7 +257,7 @@ public class storyLine3_1 : MonoBehaviour
 		enAi = enemy1.GetComponent<AI>();
 		// Only this one enemy of the opening squad is sent out straight away; the rest stay at
 		// their spawn points.
-		enAi.GoOccupy(ifrally: true, BulidingEnum.None, useskill: false);
+		enAi.GoOccupy(true, BulidingEnum.None, false);
 		EN1s.Add(enAi);
 		enemy1 = ((GameObject)UnityEngine.Object.Instantiate(EN1, new Vector3(145.0539f, 3.25f, 23.59334f), Quaternion.identity)).GetComponent<CharecterBaseScript>();
 		enemy1.Lv = Global.getRandomLv(15);

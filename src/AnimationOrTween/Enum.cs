@@ -18,7 +18,7 @@ public enum PikedType{
 }
 /// <summary>
 /// Gate is set apart at 101 and None at 10000, so both stay clear of the ordinary buildings
-/// numbered 0 to 4.
+/// numbered 0 to 5.
 /// </summary>
 public enum BulidingEnum{
 	Farm = 0,
@@ -26,6 +26,7 @@ public enum BulidingEnum{
 	Well = 2,
 	Crystal = 3,
 	Lantern = 4,
+	Arsenal = 5,
 	Gate = 101,
 	None = 10000
 }
@@ -83,8 +84,9 @@ public enum Senses{
 	loadingSense = 1,
 	battle = 2,
 	upgrade = 3,
+	devloper = 4,
 	/// <summary>
-	/// continu is 100, set well away from the scene ids 0 to 3.
+	/// continu is 100, set well away from the scene ids 0 to 4.
 	/// </summary>
 	continu = 100
 }

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the game as the README starts it (Program.Main in its own process), on a data folder of the test's own,
+/// feeding the device's commands and returning what the player saw.</summary>
+public sealed class Play : IDisposable
+{
+	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	public string Run(string commands, string language = "English")
+	{
+		var start = new ProcessStartInfo("dotnet", "exec \"" + typeof(Program).Assembly.Location + "\"")
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+			WorkingDirectory = Path.GetDirectoryName(typeof(Program).Assembly.Location),
+		};
+		start.Environment["GAME_DATA"] = Data;
+		start.Environment["GAME_LANGUAGE"] = language;
+		using (Process p = Process.Start(start))
+		{
+			p.StandardInput.Write(commands.Replace(";", "\n") + "\nquit\n");
+			p.StandardInput.Close();
+			var err = p.StandardError.ReadToEndAsync();
+			string output = p.StandardOutput.ReadToEnd();
+			Assert.True(p.WaitForExit(120000), "the game did not stop");
+			Assert.True(p.ExitCode == 0, output + err.Result);
+			return output;
+		}
+	}
+
+	/// <summary>A value that Easy Save wrote in the profile file.</summary>
+	public JsonElement Saved(string tag)
+	{
+		string uuid = JsonDocument.Parse(File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json"))).RootElement.GetProperty("UUID").GetString();
+		return JsonDocument.Parse(File.ReadAllText(Path.Combine(Data, uuid))).RootElement.GetProperty(tag);
+	}
+
+	/// <summary>The text of one `show` (the last one), line by line.</summary>
+	public static string[] LastShow(string output)
+	{
+		int at = output.LastIndexOf("== ", StringComparison.Ordinal);
+		return output.Substring(at).Split('\n').Select(l => l.TrimEnd()).ToArray();
+	}
+
+	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
+}
