@@ -27,6 +27,7 @@ public class EFFicet : MonoBehaviour {
   public GameObject baijiText;
   private GameObject teptest;
   private void Awake() {
+    Global.jiantou = this.jiantou;
     Global.BeHitTextMesh = this.BeHitTextMesh;
     Global.AddBloodTextMesh = this.AddBloodTextMesh;
     Global.CFXM2_Blood = this.CFXM2_Blood;

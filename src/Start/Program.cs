@@ -21,7 +21,13 @@ public static partial class Program
 		Engine.RegisterScene("index", IndexScene);
 		Engine.RegisterScene("loadingSense", LoadingScene);
 		Engine.RegisterScene("upgrade", UpgradeScene);
+		RegisterShop();
+		RegisterBattle();
 	}
+	/// <summary>The pop-ups of the bag, the store and the coin shop (Resources paths UI/...).</summary>
+	static partial void RegisterShop();
+	/// <summary>The battle levels' scenes and their prefabs (UI/Victor, UI/Lose, UI/DHK, UI/CFX_SpawnSystem).</summary>
+	static partial void RegisterBattle();
 
 	// ---- building blocks ----
 	static readonly int uiLayer = LayerMask.NameToLayer("UI");

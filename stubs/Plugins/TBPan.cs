@@ -9,7 +9,8 @@ public class TBPan : MonoBehaviour
 	public float smoothSpeed = 10f;
 	public Vector3 idealPos;
 
-	void Awake() { idealPos = transform.position; }
+	// Taken at Start, once the scene has placed the object.
+	void Start() { idealPos = transform.position; }
 
 	void Update()
 	{

@@ -11,7 +11,7 @@ namespace StandIn
 	public static class Device
 	{
 		static GameObject dragged;
-		public const string Help = "commands: wait SECONDS | click NAME | tap X Z | drag NAME | drop NAME | key NAME | show | quit";
+		public const string Help = "commands: wait SECONDS | click NAME | tap X Z|NAME | swipe X Z|NAME X Z|NAME [SECONDS] | drag NAME | drop NAME | key NAME | show | quit";
 
 		/// <summary>Runs commands until quit or the end of input.</summary>
 		public static void Run(TextReader input)
@@ -20,6 +20,7 @@ namespace StandIn
 			string line;
 			try { while ((line = input.ReadLine()) != null && Execute(line)) { } }
 			catch (ExitException) { }
+			Engine.Quit();
 		}
 
 		/// <summary>One command; false on quit. NAME is an object's name, or a path "Parent/Child" ending in it.</summary>
@@ -39,12 +40,23 @@ namespace StandIn
 					dragged = null;
 					break;
 				case "tap":
+				case "swipe":
 					{
-						float[] p = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-						Camera cam = Camera.main;
-						if (cam == null || p.Length < 2) { Engine.Log("no camera to tap through"); break; }
-						Input.Press(cam.WorldToScreenPoint(new Vector3(p[0], 0, p[1])));
+						// tap A: a finger down and up at A. swipe A B [SECONDS]: the mouse pressed at A, moved to B, held there
+						// SECONDS (default none), released. A point is "X Z" (the world point under the main camera) or a NAME
+						// (that object, seen through the camera of highest depth that draws its layer).
+						string[] t = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+						int at = 0;
+						Vector3? a = Point(t, ref at), b = w[0] == "swipe" ? Point(t, ref at) : null;
+						if (a == null || (w[0] == "swipe" && b == null)) { Engine.Log("no such point to touch: " + arg); break; }
+						Input.Press(a.Value, w[0] == "tap");
 						Engine.Step();
+						if (b != null)
+						{
+							Input.Move(b.Value);
+							Engine.Step();
+							if (at < t.Length) Engine.Run(float.Parse(t[at], CultureInfo.InvariantCulture));
+						}
 						Input.Release();
 						Engine.Step();
 						break;
@@ -55,6 +67,19 @@ namespace StandIn
 				default: Engine.Log(Help); break;
 			}
 			return true;
+		}
+
+		static Vector3? Point(string[] t, ref int at)
+		{
+			if (at < t.Length - 1 && float.TryParse(t[at], NumberStyles.Float, CultureInfo.InvariantCulture, out float x))
+			{
+				float z = float.Parse(t[at + 1], CultureInfo.InvariantCulture);
+				at += 2;
+				return Camera.main?.WorldToScreenPoint(new Vector3(x, 0, z));
+			}
+			GameObject g = at < t.Length ? Find(t[at++]) : null;
+			Camera cam = g == null ? null : Camera.allCameras.Where(c => (c.cullingMask & (1 << g.layer)) != 0).OrderByDescending(c => c.depth).FirstOrDefault();
+			return cam?.WorldToScreenPoint(g.transform.position);
 		}
 
 		static void Touch(string name, Func<GameObject, string> act)

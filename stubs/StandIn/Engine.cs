@@ -336,6 +336,12 @@ namespace StandIn
 			Input.EndFrame();
 			if (pendingScene != null) LoadNow(pendingScene);
 		}
+		/// <summary>The program ends: OnApplicationQuit to every script, then every object is destroyed (OnDestroy).</summary>
+		public static void Quit()
+		{
+			foreach (Behaviour b in Running()) Messages.Call(b, "OnApplicationQuit");
+			foreach (GameObject g in Roots()) DestroyNow(g);
+		}
 		public static void Run(float seconds) { for (int i = 0, n = Math.Max(1, (int)Math.Round(seconds / FrameTime)); i < n; i++) Step(); }
 	}
 

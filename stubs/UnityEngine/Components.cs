@@ -1,6 +1,6 @@
 // Stand-in for Unity's cameras, renderers, materials, meshes, audio, animation, particles, GUI elements and NavMeshAgent.
-// They hold their values and draw or play nothing; Camera projects with one simple model (below); NavMeshAgent moves
-// straight to its destination at its speed.
+// They hold their values and draw or play nothing; Camera projects with one simple model (below); Animation sends its clips'
+// events as they play; NavMeshAgent moves straight to its destination at its speed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,7 +151,14 @@ namespace UnityEngine
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer, StopAll }
 	public enum QueueMode { CompleteOthers, PlayNow }
-	public partial class AnimationClip : Object { public float length = 1; public WrapMode wrapMode; public void AddEvent(AnimationEvent e) { } }
+	/// <summary>A clip: its length, wrap mode and the events sent while it plays.</summary>
+	public partial class AnimationClip : Object
+	{
+		public float length = 1;
+		public WrapMode wrapMode;
+		public readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent e) { events.Add(e); }
+	}
 	public partial class AnimationState
 	{
 		public string name;
@@ -164,39 +171,44 @@ namespace UnityEngine
 	}
 	public partial class AnimationEvent
 	{
-		public string functionName, stringParameter;
+		public string functionName = "", stringParameter = "";
 		public int intParameter;
 		public float floatParameter, time;
 		public Object objectReferenceParameter;
 		public AnimationState animationState;
 	}
-	/// <summary>Plays nothing; keeps which clip plays and for how long (each clip lasts its state's length, 1 s unless set).</summary>
+	/// <summary>Draws nothing. The playing clip's time runs on in simulated time (times its speed), and as it passes an event of
+	/// the clip, the event's function is called, as Unity does, on the scripts of this object (with the AnimationEvent, or its
+	/// int, float, string or object parameter, as the method takes). A clip added with AddClip gives its state's length, wrap
+	/// mode and events; any other name plays as a clip of 1 s without events.</summary>
 	public partial class Animation : Behaviour, System.Collections.IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		public List<AnimationClip> clips = new List<AnimationClip>();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
 		public bool playAutomatically = true;
 		string current;
-		float started;
 		public AnimationState this[string name]
 		{
 			get
 			{
-				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+				if (states.TryGetValue(name, out AnimationState s)) return s;
+				states[name] = s = new AnimationState { name = name, clip = clips.Find(c => c.name == name) };
+				if (s.clip != null) { s.length = s.clip.length; s.wrapMode = s.clip.wrapMode; }
 				return s;
 			}
 		}
-		public bool isPlaying { get { return current != null && IsPlaying(current); } }
-		public bool IsPlaying(string name)
+		public void AddClip(AnimationClip c, string newName) { c.name = newName; clips.RemoveAll(x => x.name == newName); clips.Add(c); states.Remove(newName); }
+		bool Loops(AnimationState s)
 		{
-			if (current != name) return false;
-			AnimationState s = this[name];
 			WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-			return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever || (Engine.Now - started) * Math.Abs(s.speed) < s.length;
+			return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever;
 		}
+		public bool isPlaying { get { return current != null && IsPlaying(current); } }
+		public bool IsPlaying(string name) { return current == name && (Loops(this[name]) || this[name].time < this[name].length); }
 		public bool Play() { return current != null && Play(current); }
-		public bool Play(string name) { current = name; started = Engine.Now; this[name].enabled = true; return true; }
+		public bool Play(string name) { current = name; this[name].time = 0; this[name].enabled = true; return true; }
 		public bool Play(string name, PlayMode m) { return Play(name); }
 		public void CrossFade(string name) { if (current != name || !IsPlaying(name)) Play(name); }
 		public void CrossFade(string name, float fade) { CrossFade(name); }
@@ -206,8 +218,35 @@ namespace UnityEngine
 		public void Stop() { current = null; }
 		public void Stop(string name) { if (current == name) current = null; }
 		public void Sample() { }
-		public AnimationClip GetClip(string name) { return new AnimationClip { name = name, length = this[name].length }; }
-		public System.Collections.IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
+		public AnimationClip GetClip(string name) { return this[name].clip ?? new AnimationClip { name = name, length = this[name].length }; }
+		public System.Collections.IEnumerator GetEnumerator() { clips.ForEach(c => _ = this[c.name]); return states.Values.ToList().GetEnumerator(); }
+
+		void Update()
+		{
+			if (current == null) return;
+			string name = current;
+			AnimationState s = this[name];
+			float a = s.time, b = a + Time.deltaTime * Math.Abs(s.speed);
+			s.time = b;
+			if (s.clip == null || s.length <= 0) return;
+			for (int k = (int)(a / s.length); k <= (int)(b / s.length) && (k == 0 || Loops(s)); k++)
+				foreach (AnimationEvent e in s.clip.events.ToList())
+				{
+					float t = k * s.length + e.time;
+					if (t < a || t >= b) continue;
+					if (current != name || s.time != b || destroyed || !gameObject.activeInHierarchy) return;
+					e.animationState = s;
+					foreach (Component c in gameObject.GetComponents<Component>())
+					{
+						System.Reflection.ParameterInfo[] ps = Messages.Find(c.GetType(), e.functionName)?.GetParameters();
+						if (ps == null || c.destroyed) continue;
+						Type p = ps.Length == 1 ? ps[0].ParameterType : null;
+						object v = p == typeof(AnimationEvent) ? e : p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter
+							: p == typeof(string) ? (object)e.stringParameter : e.objectReferenceParameter;
+						Messages.Invoke(c, e.functionName, v, false);
+					}
+				}
+		}
 	}
 
 	public partial class ParticleSystem : Component
@@ -255,7 +294,7 @@ namespace UnityEngine
 		Vector3 target;
 		NavMeshPath current;
 		public Vector3 destination { get { return moving ? target : transform.position; } set { SetDestination(value); } }
-		public bool SetDestination(Vector3 p) { target = p; moving = true; stopped = false; current = null; return true; }
+		public bool SetDestination(Vector3 p) { target = p; moving = true; current = null; return true; }
 		public bool hasPath { get { return moving; } }
 		public bool pathPending { get { return false; } }
 		public bool isOnNavMesh { get { return true; } }

@@ -168,23 +168,24 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
 		public static float GetAxis(string name) { return 0; }
 
-		/// <summary>A finger (and the mouse's left button) goes down at the screen point.</summary>
-		public static void Press(Vector2 p)
+		static bool finger;
+		/// <summary>A finger (and the mouse's left button) goes down at the screen point; the mouse alone unless finger.</summary>
+		public static void Press(Vector2 p, bool finger = true)
 		{
-			mousePosition = p; down.Add(0); held.Add(0);
-			touches.Clear(); touches.Add(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
+			mousePosition = p; down.Add(0); held.Add(0); Input.finger = finger;
+			touches.Clear(); if (finger) touches.Add(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
 		}
-		/// <summary>The finger moves to the point, held.</summary>
+		/// <summary>The finger (or the mouse) moves to the point, held.</summary>
 		public static void Move(Vector2 p)
 		{
 			Vector2 d = p - (Vector2)mousePosition; mousePosition = p; held.Add(0);
-			touches.Clear(); touches.Add(new Touch { position = p, deltaPosition = d, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Engine.FrameTime });
+			touches.Clear(); if (finger) touches.Add(new Touch { position = p, deltaPosition = d, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Engine.FrameTime });
 		}
-		/// <summary>The finger lifts where it is.</summary>
+		/// <summary>The finger (or the mouse button) lifts where it is.</summary>
 		public static void Release()
 		{
 			up.Add(0); held.Remove(0);
-			touches.Clear(); touches.Add(new Touch { position = mousePosition, phase = TouchPhase.Ended, tapCount = 1 });
+			touches.Clear(); if (finger) touches.Add(new Touch { position = mousePosition, phase = TouchPhase.Ended, tapCount = 1 });
 		}
 		public static void Key(KeyCode k) { keysDown.Add(k); keysUp.Add(k); }
 		internal static void EndFrame()

@@ -48,5 +48,14 @@ public sealed class Play : IDisposable
 		return output.Substring(at).Split('\n').Select(l => l.TrimEnd()).ToArray();
 	}
 
+	/// <summary>The world position that `show` printed for the first object of that name.</summary>
+	public static float[] Position(string[] show, string name)
+	{
+		string line = show.First(l => l.TrimStart().StartsWith(name + " @"));
+		return line.Substring(line.IndexOf('@') + 1).Split(' ')[0].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+	}
+
+	public const string ToTheMap = "wait 1;click StartBtn;wait 15;";
+
 	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
 }
