@@ -125,7 +125,7 @@ public class StoreContent : MonoBehaviour
 		// past StoreItems.
 		var gs=sll.Select (p => p).OrderBy (e => System.Guid.NewGuid ()).Take (Random.Range (10, 15));
 		int j = 0;
-		int d = gs.Count ();
+		int d = Mathf.Min (gs.Count (), StoreItems.Count);
 		foreach (Item_cloth r in gs) {
 			if(j<d){
 				StoreItems[j].setItem(r);

@@ -64,9 +64,7 @@ public class controlScript : MonoBehaviour {
 		Global.NowLevel = enemy.name;
 		Global.Monsters = new System.Collections.Generic.List<GameObject>(monsters);
 		Global.pinjunLevel = Global.getHerosPingjunLv();
-		GameObject pop = (GameObject)Instantiate(encounter);
-		pop.name = encounter.name;
-		pop.GetComponent<ENEMIESENCOUNTEREDScript>().init(Global.pinjunLevel, Global.LevelOverGetMoney(250, 98), enemy.name.EndsWith("-8"));
+		((GameObject)Instantiate(encounter)).GetComponentInChildren<ENEMIESENCOUNTEREDScript>().init(Global.pinjunLevel, Global.LevelOverGetMoney(250, 98), enemy.name.EndsWith("-8"));
 	}
 
 	void OnDestroy () {

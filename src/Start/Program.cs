@@ -23,7 +23,13 @@ public static partial class Program
 		Engine.RegisterScene("upgrade", UpgradeScene);
 		RegisterShop();
 		RegisterBattle();
+		RegisterChapter1();
+		RegisterChapters2And3();
 	}
+	/// <summary>The levels of chapter 1 (1-1 ... 1-8).</summary>
+	static partial void RegisterChapter1();
+	/// <summary>The levels of chapters 2 and 3 (2-1 ... 3-8) and the ending, scene "continu".</summary>
+	static partial void RegisterChapters2And3();
 	/// <summary>The pop-ups of the bag, the store and the coin shop (Resources paths UI/...).</summary>
 	static partial void RegisterShop();
 	/// <summary>The battle levels' scenes and their prefabs (UI/Victor, UI/Lose, UI/DHK, UI/CFX_SpawnSystem).</summary>

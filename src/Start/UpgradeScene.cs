@@ -9,7 +9,7 @@ public static partial class Program
 	// ---- scene "upgrade": the world map, and the hub whose right-hand buttons open the panels ----
 	static void UpgradeScene()
 	{
-		Camera camera = Cam("Camera1");
+		Camera camera = Cam("Camera1", Obj("MapCamera"));
 		camera.tag = "MainCamera";
 		camera.gameObject.AddComponent<BlurEffect>();
 		LoadingObject();
@@ -46,7 +46,7 @@ public static partial class Program
 		}
 		con.walkHand = Obj("upshoushi3");
 
-		UICamera ui = UIRoot("UI Root", "UI", 1);
+		UICamera ui = UIRoot("UI Root", "UI", 1, Obj("UI"));
 		RightButtnScript right = Obj("RightButtnScript", ui.gameObject).AddComponent<RightButtnScript>();
 		right.maincamera = ui.camera;
 		right.cons = con;
@@ -63,11 +63,11 @@ public static partial class Program
 		con.walkHand.AddComponent<upshoushi3>().con = con;
 	}
 
-	/// <summary>The encounter pop-up, named ENEMYCamera as the equipment panel looks it up: the monsters' level and gold, and
-	/// the two buttons, flee (0) and fight (1).</summary>
+	/// <summary>The encounter pop-up, its camera named ENEMYCamera as the equipment panel looks it up: the monsters' level and
+	/// gold, and the two buttons, flee (0) and fight (1).</summary>
 	static GameObject EncounterPopup()
 	{
-		UICamera ui = UIRoot("ENEMYCamera", "Encounter", 4);
+		UICamera ui = UIRoot("ENEMYCamera", "Encounter", 4, Obj("ENEMY"));
 		ENEMIESENCOUNTEREDScript en = ui.gameObject.AddComponent<ENEMIESENCOUNTEREDScript>();
 		en.uic = ui;
 		en.pn = Obj("pn", ui.gameObject);
@@ -82,6 +82,6 @@ public static partial class Program
 			b.flag = flag;
 			b.en = en;
 		}
-		return ui.gameObject;
+		return ui.transform.parent.gameObject;
 	}
 }

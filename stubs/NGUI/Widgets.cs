@@ -9,6 +9,8 @@ public class UIWidget : MonoBehaviour
 	public float alpha { get { return color.a; } set { color.a = value; } }
 	/// <summary>NGUI rebuilds the widget's geometry here; there is no geometry to rebuild, show reads the fields.</summary>
 	public void Update() { }
+	/// <summary>For show: the colour, when it is not plain white.</summary>
+	protected string Tint { get { return color == Color.white ? "" : " " + color; } }
 }
 
 public class UILabel : UIWidget
@@ -16,7 +18,7 @@ public class UILabel : UIWidget
 	public string text = "";
 	/// <summary>Whether [RRGGBB] colour codes in the text are read as colours; the text itself is kept as given.</summary>
 	public bool supportEncoding = true;
-	public override string Describe() { return "label '" + text + "'"; }
+	public override string Describe() { return "label '" + text + "'" + Tint; }
 }
 
 public class UISprite : UIWidget
@@ -25,7 +27,7 @@ public class UISprite : UIWidget
 	public string spriteName = "";
 	/// <summary>The shown part of a filled sprite, 0 to 1.</summary>
 	public float fillAmount = 1f;
-	public override string Describe() { return "sprite " + spriteName; }
+	public override string Describe() { return "sprite " + spriteName + Tint; }
 }
 
 /// <summary>The sprite sheet: the names of the sprites it holds (the start fills them).</summary>

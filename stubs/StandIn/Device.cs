@@ -90,12 +90,16 @@ namespace StandIn
 			Engine.Step();
 		}
 
-		/// <summary>The active object of that name (or path ending), the clickable one first.</summary>
+		/// <summary>The active object of that name (or path ending), the clickable one first; "NAME#N" is the Nth of that name
+		/// (from 0, in the order they were made), for copies such as a list's cells.</summary>
 		public static GameObject Find(string name)
 		{
+			int at = name.LastIndexOf('#'), n;
+			if (at > 0 && int.TryParse(name.Substring(at + 1), out n)) name = name.Substring(0, at); else n = -1;
 			string[] path = name.Split('/');
-			return Engine.Live().Where(g => g.activeInHierarchy && Ends(g.transform, path))
-				.OrderByDescending(g => g.GetComponent<Collider>() != null && g.GetComponent<Collider>().enabled).FirstOrDefault();
+			var all = Engine.Live().Where(g => g.activeInHierarchy && Ends(g.transform, path));
+			if (n >= 0) return all.ElementAtOrDefault(n);
+			return all.OrderByDescending(g => g.GetComponent<Collider>() != null && g.GetComponent<Collider>().enabled).FirstOrDefault();
 		}
 		static bool Ends(Transform t, string[] path)
 		{

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,11 +35,19 @@ public sealed class Play : IDisposable
 		}
 	}
 
+	/// <summary>The Easy Save profile file (named after the player's UUID).</summary>
+	string Profile { get { return Path.Combine(Data, JsonDocument.Parse(File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json"))).RootElement.GetProperty("UUID").GetString()); } }
+
 	/// <summary>A value that Easy Save wrote in the profile file.</summary>
-	public JsonElement Saved(string tag)
+	public JsonElement Saved(string tag) { return JsonDocument.Parse(File.ReadAllText(Profile)).RootElement.GetProperty(tag); }
+
+	/// <summary>Changes a saved value between runs (one entry of a saved map when key is given), as earlier play would have.</summary>
+	public void Edit(string tag, object value, string key = null)
 	{
-		string uuid = JsonDocument.Parse(File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json"))).RootElement.GetProperty("UUID").GetString();
-		return JsonDocument.Parse(File.ReadAllText(Path.Combine(Data, uuid))).RootElement.GetProperty(tag);
+		JsonObject all = JsonNode.Parse(File.ReadAllText(Profile)).AsObject();
+		JsonNode v = JsonSerializer.SerializeToNode(value);
+		if (key == null) all[tag] = v; else all[tag][key] = v;
+		File.WriteAllText(Profile, all.ToJsonString());
 	}
 
 	/// <summary>The text of one `show` (the last one), line by line.</summary>

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Level 1-3, reached from the title through the map's fight (a profile whose first level is won), and its
+/// common part: orders, fight, enemy AI, buildings, camera, defeat; then victory, the damage rules and Victor's level-up
+/// in this process.</summary>
+public class BattleTests
+{
+	const string ToBattle = Play.ToTheMap + "tap -10 -20;wait 5;tap 8 -11.5;wait 6;click fight;wait 8;";
+
+	static Play Unlocked()
+	{
+		Play play = new Play();
+		play.Run("wait 1");
+		play.Edit("Global.LevelUnlock", 1);
+		return play;
+	}
+	/// <summary>The `show` blocks of a run, in order.</summary>
+	static string[][] Shows(string output) { return output.Split("== ").Skip(1).Select(s => s.Split('\n').Select(l => l.TrimEnd()).ToArray()).ToArray(); }
+	/// <summary>The line of an object at (x, z) and the lines under it.</summary>
+	static string[] Under(string[] show, string name, float x, float z)
+	{
+		int at = Array.FindIndex(show, l => l.TrimStart().StartsWith(name + " @") && Near(Pos(l), x, z, 0.5f));
+		int depth = show[at].Length - show[at].TrimStart().Length;
+		return show.Skip(at).TakeWhile((l, i) => i == 0 || l.Length - l.TrimStart().Length > depth).ToArray();
+	}
+	static float[] Pos(string line) { return Play.Position(new[] { line }, line.TrimStart().Split(' ')[0]); }
+	static bool Near(float[] p, float x, float z, float d) { return Math.Abs(p[0] - x) <= d && Math.Abs(p[2] - z) <= d; }
+	static int Count(string[] show, string name) { return show.Count(l => l.StartsWith(name + " @")); }
+	/// <summary>The icon the order marker shows after a drag: the first line under the last marker's container.</summary>
+	static string Order(string[] show) { return show[Array.FindLastIndex(show, l => l.StartsWith("container")) + 1].Trim().Split(' ')[0]; }
+
+	[Fact]
+	public void TappingAHeroShowsItsPanelAndDragsOrderItToOccupyAndToMove()
+	{
+		using (Play play = Unlocked())
+		{
+			string[][] shows = Shows(play.Run(ToBattle + "tap Avery;show;swipe Avery -29.11 5.07;show;swipe Aaron -20 22;show;wait 6;show"));
+			Assert.Contains(shows[0], l => l.Contains("name @") && l.Contains("label 'Avery'"));
+			Assert.Contains(shows[0], l => l.Contains("HP @") && l.Contains("label '78/78'"));
+			Assert.Equal("occupy", Order(shows[1]));
+			Assert.Equal("horse", Order(shows[2]));
+			Assert.True(Near(Play.Position(shows[3], "Aaron"), -20, 22, 1.5f));
+			Assert.Contains(Under(shows[3], "Farm", -29.11f, 5.07f), l => l.Trim().StartsWith("part @"));
+		}
+	}
+
+	[Fact]
+	public void HeroesLedToTheMonstersAttackThemAndKillThem()
+	{
+		using (Play play = Unlocked())
+		{
+			string[][] shows = Shows(play.Run(ToBattle + "show;swipe Avery 7 -12;swipe Aaron 1 -10;swipe Jessie -1 -14;wait 11;swipe Aaron EN2;show;wait 20;show"));
+			Assert.Equal(19, Count(shows[0], "EN1") + Count(shows[0], "EN2"));
+			Assert.Equal("attack", Order(shows[1]));
+			Assert.Equal(4, Count(shows[2], "EN2"));
+			Assert.True(Count(shows[2], "EN1") < 14);
+			Assert.DoesNotContain(shows[2], l => l.StartsWith("Lose"));
+		}
+	}
+
+	[Fact]
+	public void TheEnemyOccupiesTrainsSoldiersForItsRallyPointsAndComesToAttack()
+	{
+		using (Play play = Unlocked())
+		{
+			string[][] shows = Shows(play.Run(ToBattle + "wait 10;show;wait 50;show;wait 40;show"));
+			Assert.Contains(Under(shows[0], "Temple", 45.22f, 0.58f), l => l.Trim().StartsWith("part @"));
+			Assert.Contains(shows[1], l => l.StartsWith("Swordsman @") && (Near(Pos(l), 30, -2, 4) || Near(Pos(l), 58, 2, 4)));
+			Assert.Contains(shows[2], l => (l.StartsWith("EN1 @") || l.StartsWith("EN2 @")) && Pos(l)[0] < -15);
+		}
+	}
+
+	[Fact]
+	public void AnOccupiedFarmYieldsRiceThatTheTempleTrainsASoldierWithWhoGoesToTheRallyPoint()
+	{
+		using (Play play = Unlocked())
+		{
+			string[][] shows = Shows(play.Run(ToBattle + "swipe Avery -29.11 5.07;swipe Aaron -32.92 22.25;wait 7;swipe Aaron -26 26;wait 16;show;"
+				+ "swipe -32.92 22.25 -22 32;tap -32.92 22.25;wait 1;tap A1/zhanghuanBtn;wait 6;show;wait 6;show"));
+			Assert.Contains(shows[0], l => l.Contains("maisui @") && l.Contains("label '20'"));
+			Assert.Contains(shows[1], l => l.Contains("maisui @") && l.Contains("label '0'"));
+			Assert.Contains(shows[1], l => l.StartsWith("Swordsman @") && Pos(l)[0] < -15);
+			Assert.Contains(shows[2], l => l.StartsWith("Swordsman @") && Near(Pos(l), -22, 32, 4.5f));
+		}
+	}
+
+	[Fact]
+	public void DraggingAnOrderToTheScreensEdgePansTheCameraUpToTheLevelsLimit()
+	{
+		using (Play play = Unlocked())
+		{
+			string[] show = Play.LastShow(play.Run(ToBattle + "swipe Avery -120 15.88 2;show"));
+			Assert.Equal(-45.63f, Play.Position(show, "MainCamera")[0], 1);
+		}
+	}
+
+	[Fact]
+	public void WhenTheHeroesAreDownTheLevelIsLostAndItsButtonGoesBackToTheMapWithNothingSaved()
+	{
+		using (Play play = Unlocked())
+		{
+			string seen = play.Run(ToBattle + "wait 150;show;click loseBtn;wait 5");
+			Assert.Contains(Shows(seen).Last(s => s[0].StartsWith("1-3")), l => l.StartsWith("Lose(Clone)"));
+			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+			Assert.Equal("1,100,0", play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
+			Assert.Equal(0, play.Saved("Global.Coins").GetInt32());
+		}
+	}
+
+	/// <summary>The title (which loads the profile) and then level 1-3, as the map's fight loads it, in this process.</summary>
+	static void InBattle(Play play, Action<CharecterBaseScript> act)
+	{
+		string was = Settings.DataFolder;
+		try
+		{
+			Settings.DataFolder = play.Data;
+			Engine.Output = TextWriter.Null;
+			Engine.Reset();
+			Program.Register();
+			Engine.LoadNow("index");
+			Engine.Run(1);
+			Global.NowLevel = "1-3";
+			Global.pinjunLevel = 1;
+			Global.Monsters = new List<GameObject> { Program.UnitPrefab(CharecterEnum.EN1), Program.UnitPrefab(CharecterEnum.EN2), Program.UnitPrefab(CharecterEnum.EN3) };
+			Engine.LoadNow("1-3");
+			Engine.Run(3);
+			act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery));
+		}
+		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = Console.Out; }
+	}
+
+	[Fact]
+	public void WhenNoMonsterIsLeftVictorShowsAndSavesTheRewardsLevelsTheHeroesUpAndClosesToTheMap()
+	{
+		using (Play play = new Play())
+			InBattle(play, avery =>
+			{
+				foreach (CharecterBaseScript foe in Global.enemy.ToList()) foe.behit(99999, avery.gameObject);
+				Engine.Run(12);
+				string[] show = Device.Show().Split('\n');
+				int exp = int.Parse(show.First(l => l.Contains("AddExp @")).Split('\'')[1].TrimStart('+'));
+				int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
+				Assert.True(exp >= 77 && money > 0);
+				// Level 1 holds 77 experience: the rest is carried into level 2.
+				Assert.Equal("2,0," + (exp - 77), play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
+				Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
+				Assert.Contains(show, l => l.Trim().StartsWith("Lv @") && l.Contains("label '2'"));
+				Device.Execute("click closeBtn");
+				Engine.Run(4);
+				Assert.Equal("upgrade", Engine.LoadedScene);
+			});
+	}
+
+	[Fact]
+	public void AHitLosesTheDefenceAndTheResistOfItsKindAndACriticalDoublesIt()
+	{
+		using (Play play = new Play())
+			InBattle(play, avery =>
+			{
+				CharecterBaseScript foe = Global.enemy[0];
+				foe.HPValue = foe.HPValueBase = 1000;
+				foe.defenseValue = 3;
+				foe.PhysicalResist = 2;
+				foe.MagicResist = 5;
+				foe.behit(20, avery.gameObject);
+				Assert.Equal(985, foe.HPValue);
+				foe.behit(20, avery.gameObject, null, Resist.Magic);
+				Assert.Equal(973, foe.HPValue);
+				foe.behit(4, avery.gameObject);
+				Assert.InRange(973 - foe.HPValue, 2, 5);
+
+				foe.defenseValue = foe.PhysicalResist = 0;
+				foe.HPValue = 1000;
+				avery.attackValueL = avery.attackValueH = 10;
+				avery.damage = avery.damageLv = 0;
+				avery.attackObject = foe.gameObject;
+				avery.criticalTep = -1;
+				avery.doAttack();
+				Assert.Equal(990, foe.HPValue);
+				avery.criticalTep = 100;
+				avery.doAttack();
+				Assert.InRange(990 - foe.HPValue, 20, 25);
+			});
+	}
+}
