@@ -281,6 +281,7 @@ public class storyLine1_2A : MonoBehaviour
 		// Loaded once here and copied each time a dialog opens.
 		dhk = (GameObject)Resources.Load("UI/DHK");
 		StartCoroutine("levelOver");
+		StartCoroutine("CheckTakenTemple");
 	}
 	
 

@@ -686,6 +686,10 @@ public class storyLine1_8 : MonoBehaviour
     {
         cm.cam.fieldOfView = val;
     }
+    void HPBar1Tweenb(float val)
+    {
+        cm.cam.fieldOfView = val;
+    }
 
     /// <summary>
     /// Same polling pattern as CheckDeath. It restarts itself until en1boss reaches HP 0 or below.

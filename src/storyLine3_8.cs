@@ -595,6 +595,10 @@ public class storyLine3_8 : MonoBehaviour
 	}
 	
 	
+	void HPBar1Tweenb(float val){
+		cm.cam.fieldOfView=val;
+	}
+
 	private void setp18(){
 		
 		doaddmoney();

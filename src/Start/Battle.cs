@@ -229,8 +229,9 @@ public static partial class Program
 		c.coinsLabel = Label(ui.gameObject, "coins");
 		c.coinsLabel.gameObject.AddComponent<CoinsCountlabel>();
 		LanternContent l = Add<LanternContent>(ui.gameObject, "LanternContent");
-		c.LanternContent = l.gameObject;
-		l.content = Obj("content", l.gameObject);
+		// CoinsUI hides the counters' content at the start; LanternContent itself keeps running (the contest's clock)
+		// and shows it when the level asks.
+		c.LanternContent = l.content = Obj("content", l.gameObject);
 		l.greenLabel = Label(l.content, "green");
 		l.greenBar = Add<UISprite>(l.content, "greenBar");
 		l.redLabel = Label(l.content, "red");

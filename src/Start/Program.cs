@@ -23,13 +23,19 @@ public static partial class Program
 		Engine.RegisterScene("upgrade", UpgradeScene);
 		RegisterShop();
 		RegisterBattle();
+		RegisterTutorial();
 		RegisterChapter1();
-		RegisterChapters2And3();
+		RegisterChapter2();
+		RegisterChapter3();
 	}
-	/// <summary>The levels of chapter 1 (1-1 ... 1-8).</summary>
+	/// <summary>The first level, the tutorial 1-1.</summary>
+	static partial void RegisterTutorial();
+	/// <summary>The other levels of chapter 1 (1-2A, 1-4, 1-5, 1-8).</summary>
 	static partial void RegisterChapter1();
-	/// <summary>The levels of chapters 2 and 3 (2-1 ... 3-8) and the ending, scene "continu".</summary>
-	static partial void RegisterChapters2And3();
+	/// <summary>The levels of chapter 2 (2-1 ... 2-8).</summary>
+	static partial void RegisterChapter2();
+	/// <summary>The levels of chapter 3 (3-1 ... 3-8) and the ending, scene "continu".</summary>
+	static partial void RegisterChapter3();
 	/// <summary>The pop-ups of the bag, the store and the coin shop (Resources paths UI/...).</summary>
 	static partial void RegisterShop();
 	/// <summary>The battle levels' scenes and their prefabs (UI/Victor, UI/Lose, UI/DHK, UI/CFX_SpawnSystem).</summary>
