@@ -50,7 +50,8 @@ public static partial class Program
 				box.isTrigger = true;
 				box.size = new Vector3(z.size, 10, z.size);
 				Component c = box.gameObject.AddComponent(z.kind);
-				// The high ground of 3-5 stands about 5 over the field: a unit on it looks for targets from its feet.
+				// The high ground of 3-5 stands about 5 over the field (a unit on it looks for targets from its feet); the
+				// towers here are flat ground.
 				if (c is HiglandFlag h) h.standHigh = 5;
 				if (c is TowderFlag t) t.standHigh = 0;
 			}

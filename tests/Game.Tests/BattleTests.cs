@@ -11,15 +11,8 @@ using Xunit;
 /// in this process.</summary>
 public class BattleTests
 {
-	const string ToBattle = Play.ToTheMap + "tap -10 -20;wait 5;tap 8 -11.5;wait 6;click fight;wait 8;";
+	const string Route = "tap -10 -20;wait 5;tap 8 -11.5;wait 6;click fight;wait 8;", ToBattle = Play.ToTheMap + Route;
 
-	static Play Unlocked()
-	{
-		Play play = new Play();
-		play.Run("wait 1");
-		play.Edit("Global.LevelUnlock", 1);
-		return play;
-	}
 	/// <summary>The `show` blocks of a run, in order.</summary>
 	static string[][] Shows(string output) { return output.Split("== ").Skip(1).Select(s => s.Split('\n').Select(l => l.TrimEnd()).ToArray()).ToArray(); }
 	/// <summary>The line of an object at (x, z) and the lines under it.</summary>
@@ -38,7 +31,7 @@ public class BattleTests
 	[Fact]
 	public void TappingAHeroShowsItsPanelAndDragsOrderItToOccupyAndToMove()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string[][] shows = Shows(play.Run(ToBattle + "tap Avery;show;swipe Avery -29.11 5.07;show;swipe Aaron -20 22;show;wait 6;show"));
 			Assert.Contains(shows[0], l => l.Contains("name @") && l.Contains("label 'Avery'"));
@@ -53,7 +46,7 @@ public class BattleTests
 	[Fact]
 	public void HeroesLedToTheMonstersAttackThemAndKillThem()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string[][] shows = Shows(play.Run(ToBattle + "show;swipe Avery 7 -12;swipe Aaron 1 -10;swipe Jessie -1 -14;wait 11;swipe Aaron EN2;show;wait 20;show"));
 			Assert.Equal(19, Count(shows[0], "EN1") + Count(shows[0], "EN2"));
@@ -67,7 +60,7 @@ public class BattleTests
 	[Fact]
 	public void TheEnemyOccupiesTrainsSoldiersForItsRallyPointsAndComesToAttack()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string[][] shows = Shows(play.Run(ToBattle + "wait 10;show;wait 50;show;wait 40;show"));
 			Assert.Contains(Under(shows[0], "Temple", 45.22f, 0.58f), l => l.Trim().StartsWith("part @"));
@@ -79,7 +72,7 @@ public class BattleTests
 	[Fact]
 	public void AnOccupiedFarmYieldsRiceThatTheTempleTrainsASoldierWithWhoGoesToTheRallyPoint()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string[][] shows = Shows(play.Run(ToBattle + "swipe Avery -29.11 5.07;swipe Aaron -32.92 22.25;wait 7;swipe Aaron -26 26;wait 16;show;"
 				+ "swipe -32.92 22.25 -22 32;tap -32.92 22.25;wait 1;tap A1/zhanghuanBtn;wait 6;show;wait 6;show"));
@@ -93,7 +86,7 @@ public class BattleTests
 	[Fact]
 	public void DraggingAnOrderToTheScreensEdgePansTheCameraUpToTheLevelsLimit()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string[] show = Play.LastShow(play.Run(ToBattle + "swipe Avery -120 15.88 2;show"));
 			Assert.Equal(-45.63f, Play.Position(show, "MainCamera")[0], 1);
@@ -103,7 +96,7 @@ public class BattleTests
 	[Fact]
 	public void WhenTheHeroesAreDownTheLevelIsLostAndItsButtonGoesBackToTheMapWithNothingSaved()
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(1))
 		{
 			string seen = play.Run(ToBattle + "wait 150;show;click loseBtn;wait 5");
 			Assert.Contains(Shows(seen).Last(s => s[0].StartsWith("1-3")), l => l.StartsWith("Lose(Clone)"));
@@ -113,32 +106,16 @@ public class BattleTests
 		}
 	}
 
-	/// <summary>The title (which loads the profile) and then level 1-3, as the map's fight loads it, in this process.</summary>
+	/// <summary>Level 1-3 reached through the map's fight in this process; then act, with its Avery.</summary>
 	static void InBattle(Play play, Action<CharecterBaseScript> act)
 	{
-		string was = Settings.DataFolder;
-		try
-		{
-			Settings.DataFolder = play.Data;
-			Engine.Output = TextWriter.Null;
-			Engine.Reset();
-			Program.Register();
-			Engine.LoadNow("index");
-			Engine.Run(1);
-			Global.NowLevel = "1-3";
-			Global.pinjunLevel = 1;
-			Global.Monsters = new List<GameObject> { Program.UnitPrefab(CharecterEnum.EN1), Program.UnitPrefab(CharecterEnum.EN2), Program.UnitPrefab(CharecterEnum.EN3) };
-			Engine.LoadNow("1-3");
-			Engine.Run(3);
-			act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery));
-		}
-		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = Console.Out; }
+		play.InProcess(Route, () => act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery)));
 	}
 
 	[Fact]
 	public void WhenNoMonsterIsLeftVictorShowsAndSavesTheRewardsLevelsTheHeroesUpAndClosesToTheMap()
 	{
-		using (Play play = new Play())
+		using (Play play = Play.Unlocked(1))
 			InBattle(play, avery =>
 			{
 				foreach (CharecterBaseScript foe in Global.enemy.ToList()) foe.behit(99999, avery.gameObject);
@@ -160,7 +137,7 @@ public class BattleTests
 	[Fact]
 	public void AHitLosesTheDefenceAndTheResistOfItsKindAndACriticalDoublesIt()
 	{
-		using (Play play = new Play())
+		using (Play play = Play.Unlocked(1))
 			InBattle(play, avery =>
 			{
 				CharecterBaseScript foe = Global.enemy[0];

@@ -10,44 +10,8 @@ using Xunit;
 /// code decides the rest.</summary>
 public class Chapter2Tests
 {
-	static string ToLevel(float x, float z) { return FormattableString.Invariant($"{Play.ToTheMap}tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 5;click fight;wait 8;"); }
+	static string ToLevel(float x, float z) { return FormattableString.Invariant($"tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 5;click fight;wait 8;"); }
 
-	static Play Unlocked()
-	{
-		Play play = new Play();
-		play.Run("wait 1");
-		play.Edit("Global.LevelUnlock", 3);
-		return play;
-	}
-
-	/// <summary>The map's fight to the level in this process (on the play's data folder), then the test's own acts.</summary>
-	static void InLevel(Play play, string level, float x, float z, Action act)
-	{
-		string was = Settings.DataFolder;
-		try
-		{
-			Settings.DataFolder = play.Data;
-			Engine.Output = TextWriter.Null;
-			Engine.Reset();
-			Program.Register();
-			Engine.LoadNow("index");
-			foreach (string command in ToLevel(x, z).Split(';')) Device.Execute(command);
-			Assert.Equal(level, Engine.LoadedScene);
-			act();
-		}
-		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = Console.Out; }
-	}
-	static bool Seen(string name) { return GameObject.Find(name) != null; }
-	/// <summary>Runs up to `seconds`, each second felling every monster left, until `name` shows.</summary>
-	static bool FellUntil(string name, float seconds)
-	{
-		for (float t = 0; t < seconds && !Seen(name); t++)
-		{
-			foreach (CharecterBaseScript foe in Global.enemy.Where(e => e != null && e.HPValue > 0).ToList()) foe.behit(99999, null);
-			Engine.Run(1);
-		}
-		return Seen(name);
-	}
 
 	[Theory]
 	[InlineData("2-1", 56, -11.5f, 90)]
@@ -56,23 +20,20 @@ public class Chapter2Tests
 	[InlineData("2-4", 92, -5.5f, 180)]
 	public void ALevelIsLostWhenTheHeroesFallAndWonWhenNoMonsterIsLeft(string level, float x, float z, int lost)
 	{
-		using (Play play = Unlocked())
+		using (Play play = Play.Unlocked(3))
 		{
-			string seen = play.Run(ToLevel(x, z) + "wait " + lost + ";show;click loseBtn;wait 5");
+			string seen = play.Run(Play.ToTheMap + ToLevel(x, z) + "wait " + lost + ";show;click loseBtn;wait 5");
 			string[] show = Play.LastShow(seen);
 			Assert.StartsWith("== " + level, show[0]);
 			Assert.Contains(show, l => l.StartsWith("Lose(Clone)"));
 			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
 			Assert.Equal(0, play.Saved("Global.Coins").GetInt32());
 
-			InLevel(play, level, x, z, () =>
+			play.InProcess(ToLevel(x, z), () =>
 			{
-				Assert.True(FellUntil("Victor(Clone)", 400));
-				Engine.Run(8);
-				Assert.True(play.Saved("Global.Coins").GetInt32() > 0);
-				Device.Execute("click closeBtn");
-				Engine.Run(4);
-				Assert.Equal("upgrade", Engine.LoadedScene);
+				Assert.Equal(level, Engine.LoadedScene);
+				Assert.True(Play.StrikeUntil("Victor(Clone)", 400));
+				play.Won();
 			});
 		}
 	}
@@ -96,22 +57,23 @@ public class Chapter2Tests
 	[Fact]
 	public void TheBossOfLevel28FallsBeyondTheBrokenBridgeAndChapter3IsUnlocked()
 	{
-		using (Play play = Unlocked())
-			InLevel(play, "2-8", 104, -11.5f, () =>
+		using (Play play = Play.Unlocked(3))
+			play.InProcess(ToLevel(104, -11.5f), () =>
 			{
+				Assert.Equal("2-8", Engine.LoadedScene);
 				Talk(4);
 				Assert.Equal(14, Global.enemy.Count);
 				Device.Execute("swipe Avery 150 85");
-				Assert.True(FellUntil("DHK(Clone)", 200));
+				Assert.True(Play.StrikeUntil("DHK(Clone)", 200));
 				Talk(3);
 				Device.Execute("swipe Avery 300 79");
 				Engine.Run(55);
 				Talk(3);
 				// The ice took all but Avery, who crossed the bridge before it broke.
 				Assert.Equal(new[] { CharecterEnum.Avery }, Global.myteam.Where(c => c != null && c.HPValue > 0 && c.Chartcer != CharecterEnum.Crystal).Select(c => c.Chartcer));
-				Assert.True(FellUntil("DHK(Clone)", 20));
+				Assert.True(Play.StrikeUntil("DHK(Clone)", 20));
 				Talk(3);
-				Assert.True(FellUntil("Victor(Clone)", 10));
+				Assert.True(Play.StrikeUntil("Victor(Clone)", 10));
 				Engine.Run(8);
 				Assert.Equal(4, play.Saved("Global.LevelUnlock").GetInt32());
 				Assert.True(play.Saved("Global.Coins").GetInt32() > 0);

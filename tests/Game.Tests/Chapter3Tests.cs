@@ -21,39 +21,6 @@ public class Chapter3Tests
 	}
 	static string Route(float x, float z) { return FormattableString.Invariant($"tap {x} {z};wait 3;click fight;wait 8"); }
 
-	static void InProcess(Play play, string commands, Action act)
-	{
-		string was = Settings.DataFolder;
-		try
-		{
-			Settings.DataFolder = play.Data;
-			Engine.Output = TextWriter.Null;
-			Engine.Reset();
-			Program.Register();
-			Engine.LoadNow("index");
-			Do(Play.ToTheMap + commands);
-			act();
-		}
-		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = Console.Out; }
-	}
-	static void Do(string commands) { foreach (string c in commands.Split(';')) Device.Execute(c); }
-	static void StrikeFoes()
-	{
-		CharecterBaseScript hero = Global.myteam.First(c => c.HPValue > 0);
-		foreach (CharecterBaseScript foe in Global.enemy.ToList()) foe.behit(99999, hero.gameObject);
-	}
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
-	/// <summary>Victor shows, its money is saved, and its button leads on (to the map, or after 3-8 to the ending).</summary>
-	static void Won(Play play, string next = "upgrade")
-	{
-		for (int t = 0; t < 30 && !Shown("closeBtn"); t++) Engine.Run(1);
-		Assert.True(Shown("Victor(Clone)"));
-		int money = int.Parse(Device.Show().Split('\n').First(l => l.Contains("Money @")).Split('\'')[1]);
-		Assert.True(money > 0);
-		Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
-		Do("click closeBtn;wait 4");
-		Assert.Equal(next, Engine.LoadedScene);
-	}
 
 	[Theory]
 	[InlineData("3-1", 116, -5.5f)]
@@ -64,13 +31,13 @@ public class Chapter3Tests
 	public void WhenNoMonsterIsLeftTheLevelIsWon(string level, float x, float z)
 	{
 		using (Play play = Near(x, z, 4))
-			InProcess(play, Route(x, z), () =>
+			play.InProcess(Route(x, z), () =>
 			{
 				Assert.Equal(level, Engine.LoadedScene);
 				Assert.True(Global.enemy.Count > 15);
 				Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(CrystalScript)));
-				StrikeFoes();
-				Won(play);
+				Play.StrikeFoes();
+				play.Won();
 			});
 	}
 
@@ -78,13 +45,13 @@ public class Chapter3Tests
 	public void Level36IsWonWhenTheWavesAreOverAndNoFoeIsLeft()
 	{
 		using (Play play = Near(176, -11.5f, 4))
-			InProcess(play, Route(176, -11.5f), () =>
+			play.InProcess(Route(176, -11.5f), () =>
 			{
 				Assert.Equal("3-6", Engine.LoadedScene);
-				for (int t = 0; t < 220; t += 5) { Engine.Run(5); StrikeFoes(); }
-				Assert.False(Shown("Victor(Clone)"));
-				for (int t = 0; t < 120 && !Shown("Victor(Clone)"); t++) { Engine.Run(1); StrikeFoes(); }
-				Won(play);
+				for (int t = 0; t < 220; t += 5) { Engine.Run(5); Play.StrikeFoes(); }
+				Assert.False(Play.Shown("Victor(Clone)"));
+				for (int t = 0; t < 120 && !Play.Shown("Victor(Clone)"); t++) { Engine.Run(1); Play.StrikeFoes(); }
+				play.Won();
 			});
 	}
 
@@ -94,21 +61,21 @@ public class Chapter3Tests
 	public void Level38TalksWinsTheLanternsBeatsTheBossUnlocksTheEndingAndLeadsToIt()
 	{
 		using (Play play = Near(188, -5.5f, 4))
-			InProcess(play, Route(188, -5.5f), () =>
+			play.InProcess(Route(188, -5.5f), () =>
 			{
 				Assert.Equal("3-8", Engine.LoadedScene);
-				Do(string.Concat(Enumerable.Repeat(Talk, 7)) + "swipe Avery 63.13 6.3;swipe Jessie 72.47 14.86;swipe Aaron 70.95 -3.27");
+				Play.Do(string.Concat(Enumerable.Repeat(Talk, 7)) + "swipe Avery 63.13 6.3;swipe Jessie 72.47 14.86;swipe Aaron 70.95 -3.27");
 				Assert.InRange(Global.lanternTime, 110, 120);
-				for (int t = 0; t < 150 && !Shown("DHK(Clone)"); t++) { Engine.Run(1); StrikeFoes(); }
+				for (int t = 0; t < 150 && !Play.Shown("DHK(Clone)"); t++) { Engine.Run(1); Play.StrikeFoes(); }
 				Assert.True(Global.Lantern[TeamEnum.A] > Global.Lantern[TeamEnum.C]);
-				Do(Talk + "wait 4;" + Talk + "wait 3");
+				Play.Do(Talk + "wait 4;" + Talk + "wait 3");
 				CharecterBaseScript boss = Global.enemy.Single(c => c.Chartcer == CharecterEnum.EN3Boss);
 				boss.behit(99999, Global.myteam[0].gameObject);
-				Do("wait 66");
+				Play.Do("wait 66");
 				Assert.Equal(5, play.Saved("Global.LevelUnlock").GetInt32());
-				Do(string.Concat(Enumerable.Repeat(Talk, 7)));
-				Won(play, "continu");
-				Do("click back;wait 5");
+				Play.Do(string.Concat(Enumerable.Repeat(Talk, 7)));
+				play.Won("continu");
+				Play.Do("click back;wait 5");
 				Assert.False(ContineCam.iscontine);
 				Assert.Equal("upgrade", Engine.LoadedScene);
 			});

@@ -4,15 +4,17 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using StandIn;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Runs the game as the README starts it (Program.Main in its own process), on a data folder of the test's own,
 /// feeding the device's commands and returning what the player saw.</summary>
-public sealed class Play : IDisposable
+public sealed class Play : System.IDisposable
 {
-	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
 
 	public string Run(string commands, string language = "English")
 	{
@@ -53,7 +55,7 @@ public sealed class Play : IDisposable
 	/// <summary>The text of one `show` (the last one), line by line.</summary>
 	public static string[] LastShow(string output)
 	{
-		int at = output.LastIndexOf("== ", StringComparison.Ordinal);
+		int at = output.LastIndexOf("== ", System.StringComparison.Ordinal);
 		return output.Substring(at).Split('\n').Select(l => l.TrimEnd()).ToArray();
 	}
 
@@ -65,6 +67,57 @@ public sealed class Play : IDisposable
 	}
 
 	public const string ToTheMap = "wait 1;click StartBtn;wait 15;";
+
+	/// <summary>A profile (made by a first start) whose LevelUnlock is set, as if the levels before were won.</summary>
+	public static Play Unlocked(int levelUnlock)
+	{
+		Play play = new Play();
+		play.Run("wait 1");
+		play.Edit("Global.LevelUnlock", levelUnlock);
+		return play;
+	}
+
+	/// <summary>The title, the map and the typed commands in this process, on this play's data folder; then the test acts.</summary>
+	public void InProcess(string commands, System.Action act)
+	{
+		string was = Settings.DataFolder;
+		try
+		{
+			Settings.DataFolder = Data;
+			Engine.Output = TextWriter.Null;
+			Engine.Reset();
+			Program.Register();
+			Engine.LoadNow("index");
+			Do(ToTheMap + commands);
+			act();
+		}
+		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = System.Console.Out; }
+	}
+	public static void Do(string commands) { foreach (string c in commands.Split(';')) Device.Execute(c); }
+	public static bool Shown(string name) { return GameObject.Find(name) != null; }
+	/// <summary>Strikes down every foe left (a hero's blow), as a stronger team would.</summary>
+	public static void StrikeFoes()
+	{
+		CharecterBaseScript hero = Global.myteam.FirstOrDefault(c => c != null && c.HPValue > 0);
+		foreach (CharecterBaseScript foe in Global.enemy.Where(e => e != null && e.HPValue > 0).ToList()) foe.behit(99999, hero != null ? hero.gameObject : null);
+	}
+	/// <summary>Runs up to `seconds`, each second striking down every foe left, until `name` shows.</summary>
+	public static bool StrikeUntil(string name, float seconds)
+	{
+		for (float t = 0; t < seconds && !Shown(name); t++) { StrikeFoes(); Engine.Run(1); }
+		return Shown(name);
+	}
+	/// <summary>Victor shows, its money is saved, and its button leads on (to the map, or after 3-8 to the ending).</summary>
+	public void Won(string next = "upgrade")
+	{
+		for (int t = 0; t < 30 && !Shown("closeBtn"); t++) Engine.Run(1);
+		Assert.True(Shown("Victor(Clone)"));
+		int money = int.Parse(Device.Show().Split('\n').First(l => l.Contains("Money @")).Split('\'')[1]);
+		Assert.True(money > 0);
+		Assert.Equal(money, Saved("Global.Coins").GetInt32());
+		Do("click closeBtn;wait 4");
+		Assert.Equal(next, Engine.LoadedScene);
+	}
 
 	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
 }
