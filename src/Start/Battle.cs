@@ -92,6 +92,22 @@ public static partial class Program
 		}).ToList();
 		return script;
 	}
+	/// <summary>A level script T (with LevelObject's camera limits, GlobaAI and rally areas) and what its fields name, where it
+	/// has them: the heroes, the monsters, the farm, the temple and the crystal, the rally areas.</summary>
+	static T LevelWith<T>(string level, Vector2 low, Vector2 high, bool globalAI, params Vector3[] rallyAreas) where T : Component
+	{
+		T s = LevelObject<T>(level, low, high, globalAI, out List<BoxCollider> rally, rallyAreas);
+		void Set(string field, object value) { typeof(T).GetField(field)?.SetValue(s, value); }
+		Set("NowLevel", level);
+		Set("RallyPoint", rally);
+		foreach (CharecterEnum hero in new[] { CharecterEnum.Avery, CharecterEnum.Jessie, CharecterEnum.Aaron }) Set(hero.ToString(), Hero(hero));
+		foreach (CharecterEnum foe in new[] { CharecterEnum.EN1, CharecterEnum.EN2, CharecterEnum.EN3, CharecterEnum.EN4, CharecterEnum.EN5, CharecterEnum.EN6 }) Set(foe.ToString(), UnitPrefab(foe));
+		Set("EN1boss2", UnitPrefab(CharecterEnum.EN1Boss2));
+		Set("Temple", BuildingPrefab(BulidingEnum.Temple));
+		Set("Farm", BuildingPrefab(BulidingEnum.Farm));
+		Set("Crystal", BuildingPrefab(BulidingEnum.Crystal));
+		return s;
+	}
 	static CharecterBaseScript Hero(CharecterEnum kind) { return UnitPrefab(kind).GetComponent<CharecterBaseScript>(); }
 
 	/// <summary>Level 1-3: the map's monsters (Global.Monsters) around farms and two temples; won when none is left.</summary>

@@ -8,9 +8,9 @@ public static partial class Program
 {
 	static partial void RegisterChapter2()
 	{
-		Engine.RegisterScene("2-1", () => BattleCommon(Cached("level 2-1", () => Chapter2Level<storyLine2_1>("2-1", new Vector2(20, -70), new Vector2(120, -40), true, new Vector3(95, 0, 20), new Vector3(110, 0, 28)).gameObject)));
-		Engine.RegisterScene("2-2", () => BattleCommon(Cached("level 2-2", () => Chapter2Level<storyLine2_2>("2-2", new Vector2(10, -135), new Vector2(165, 25), true, new Vector3(80, 0, 85), new Vector3(155, 0, 15), new Vector3(100, 0, -45)).gameObject)));
-		Engine.RegisterScene("2-3", () => BattleCommon(Cached("level 2-3", () => Chapter2Level<storyLine2_3>("2-3", new Vector2(0, -95), new Vector2(165, -35), true, new Vector3(130, 0, 10), new Vector3(140, 0, 30)).gameObject)));
+		Engine.RegisterScene("2-1", () => BattleCommon(Cached("level 2-1", () => LevelWith<storyLine2_1>("2-1", new Vector2(20, -70), new Vector2(120, -40), true, new Vector3(95, 0, 20), new Vector3(110, 0, 28)).gameObject)));
+		Engine.RegisterScene("2-2", () => BattleCommon(Cached("level 2-2", () => LevelWith<storyLine2_2>("2-2", new Vector2(10, -135), new Vector2(165, 25), true, new Vector3(80, 0, 85), new Vector3(155, 0, 15), new Vector3(100, 0, -45)).gameObject)));
+		Engine.RegisterScene("2-3", () => BattleCommon(Cached("level 2-3", () => LevelWith<storyLine2_3>("2-3", new Vector2(0, -95), new Vector2(165, -35), true, new Vector3(130, 0, 10), new Vector3(140, 0, 30)).gameObject)));
 		Engine.RegisterScene("2-4", () => BattleCommon(Level24()));
 		Engine.RegisterScene("2-8", () =>
 		{
@@ -20,30 +20,13 @@ public static partial class Program
 		});
 	}
 
-	/// <summary>A chapter 2 level script T with what its fields name: the heroes, the monsters, the farm and the temple, the
-	/// rally areas.</summary>
-	static T Chapter2Level<T>(string level, Vector2 low, Vector2 high, bool globalAI, params Vector3[] rallyAreas) where T : Component
-	{
-		T s = LevelObject<T>(level, low, high, globalAI, out List<BoxCollider> rally, rallyAreas);
-		void Set(string field, object value) { typeof(T).GetField(field)?.SetValue(s, value); }
-		Set("NowLevel", level);
-		Set("RallyPoint", rally);
-		foreach (CharecterEnum hero in new[] { CharecterEnum.Avery, CharecterEnum.Jessie, CharecterEnum.Aaron }) Set(hero.ToString(), Hero(hero));
-		foreach (CharecterEnum foe in new[] { CharecterEnum.EN1, CharecterEnum.EN2, CharecterEnum.EN3, CharecterEnum.EN4, CharecterEnum.EN5 }) Set(foe.ToString(), UnitPrefab(foe));
-		Set("EN1boss2", UnitPrefab(CharecterEnum.EN1Boss2));
-		Set("Temple", BuildingPrefab(BulidingEnum.Temple));
-		Set("Farm", BuildingPrefab(BulidingEnum.Farm));
-		Set("Crystal", BuildingPrefab(BulidingEnum.Crystal));
-		return s;
-	}
-
 	/// <summary>Level 2-4: the heroes' plateau between two enemy bases whose waves climb onto it; at each way up, a jump2_4
 	/// trigger lifts what enters by the step from the bases' ground (y 11.72) to the plateau's (y 13.11).</summary>
 	static GameObject Level24()
 	{
 		return Cached("level 2-4", () =>
 		{
-			storyLine2_4 s = Chapter2Level<storyLine2_4>("2-4", new Vector2(-130, -75), new Vector2(250, 0), true, new Vector3(-75, 0, 20), new Vector3(205, 0, 20));
+			storyLine2_4 s = LevelWith<storyLine2_4>("2-4", new Vector2(-130, -75), new Vector2(250, 0), true, new Vector3(-75, 0, 20), new Vector3(205, 0, 20));
 			foreach (float x in new[] { 35f, 95f })
 			{
 				BoxCollider box = Obj("jump2_4", s.gameObject, x, 12, 20).AddComponent<BoxCollider>();
@@ -61,7 +44,7 @@ public static partial class Program
 	{
 		return Cached("level 2-8", () =>
 		{
-			storyLine2_8 s = Chapter2Level<storyLine2_8>("2-8", new Vector2(10, -95), new Vector2(130, -40), true, new Vector3(165, 0, 85));
+			storyLine2_8 s = LevelWith<storyLine2_8>("2-8", new Vector2(10, -95), new Vector2(130, -40), true, new Vector3(165, 0, 85));
 			s.en2boss = Hero(CharecterEnum.EN2Boss);
 			s.CloudLeft = Obj("CloudLeft", s.gameObject, 0, 22, -13.8f);
 			s.CloudRight = Obj("CloudRight", s.gameObject, 40, 22.5f, -13.8f);

@@ -31,18 +31,9 @@ public static partial class Program
 	{
 		return Cached("level " + level, () =>
 		{
-			T s = LevelObject<T>(level, low, high, true, out List<BoxCollider> rally, rallyAreas);
-			var values = new Dictionary<string, object>
-			{
-				{ "NowLevel", level }, { "RallyPoint", rally },
-				{ "Avery", Hero(CharecterEnum.Avery) }, { "Jessie", Hero(CharecterEnum.Jessie) }, { "Aaron", Hero(CharecterEnum.Aaron) },
-				{ "Temple", BuildingPrefab(BulidingEnum.Temple) }, { "Farm", BuildingPrefab(BulidingEnum.Farm) }, { "Crystal", BuildingPrefab(BulidingEnum.Crystal) },
-				{ "EN1", UnitPrefab(CharecterEnum.EN1) }, { "EN2", UnitPrefab(CharecterEnum.EN2) }, { "EN3", UnitPrefab(CharecterEnum.EN3) },
-				{ "EN4", UnitPrefab(CharecterEnum.EN4) }, { "EN5", UnitPrefab(CharecterEnum.EN5) }, { "EN6", UnitPrefab(CharecterEnum.EN6) },
-				{ "EN1boss2", UnitPrefab(CharecterEnum.EN1Boss2) },
-				{ "CloudLeft", Obj("CloudLeft", s.gameObject, -60, 20, 50) }, { "CloudRight", Obj("CloudRight", s.gameObject, 200, 20, 50) },
-			};
-			foreach (var v in values) typeof(T).GetField(v.Key)?.SetValue(s, v.Value);
+			T s = LevelWith<T>(level, low, high, true, rallyAreas);
+			typeof(T).GetField("CloudLeft")?.SetValue(s, Obj("CloudLeft", s.gameObject, -60, 20, 50));
+			typeof(T).GetField("CloudRight")?.SetValue(s, Obj("CloudRight", s.gameObject, 200, 20, 50));
 			foreach (var z in zones)
 			{
 				BoxCollider box = Obj(z.kind.Name, s.gameObject, z.x, 3, z.z).AddComponent<BoxCollider>();
