@@ -121,8 +121,7 @@ public class StoreContent : MonoBehaviour
 		List<Item_cloth> ms3 = new List<Item_cloth> (Global.DBM.Table<Item_cloth>().Where(Expression => Expression.allowLv>=MinLv && Expression.allowLv<=MaxLv));
 		sll.AddRange (ms3);
 
-		// Shuffles with random GUIDs and takes 10 to 14 items; more than maxItemCount would index
-		// past StoreItems.
+		// Shuffles with random GUIDs and takes 10 to 14 items, shown in as many cells as there are.
 		var gs=sll.Select (p => p).OrderBy (e => System.Guid.NewGuid ()).Take (Random.Range (10, 15));
 		int j = 0;
 		int d = Mathf.Min (gs.Count (), StoreItems.Count);
