@@ -112,26 +112,35 @@ public class BattleTests
 		play.InProcess(Route, () => act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery)));
 	}
 
+	/// <summary>The Temple at the base trains ten Swordsmen.</summary>
+	const string Train = "tap -32.92 22.25;wait 1;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;"
+		+ "tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;wait 1;tap CloseButton;wait 1;";
+	/// <summary>Every Swordsman (up to n) and Avery charge the point, Aaron beside them, Jessie following Avery to heal her.</summary>
+	static string Charge(int n, string point, string aaron)
+	{
+		return string.Concat(Enumerable.Range(0, n).Select(i => "swipe Swordsman#" + i + " " + point + ";"))
+			+ "swipe Avery " + point + ";swipe Aaron " + aaron + ";swipe Jessie Avery;";
+	}
+
 	[Fact]
-	public void WhenNoMonsterIsLeftVictorShowsAndSavesTheRewardsLevelsTheHeroesUpAndClosesToTheMap()
+	public void TakingTheFarmsAndTrainingAnArmyWinsTheLevelAndVictorSavesTheRewardsAndLevelsTheHeroesUp()
 	{
 		using (Play play = Play.Unlocked(1))
-			InBattle(play, avery =>
-			{
-				foreach (CharecterBaseScript foe in Global.enemy.ToList()) foe.behit(99999, avery.gameObject);
-				Engine.Run(12);
-				string[] show = Device.Show().Split('\n');
-				int exp = int.Parse(show.First(l => l.Contains("AddExp @")).Split('\'')[1].TrimStart('+'));
-				int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
-				Assert.True(exp >= 77 && money > 0);
-				// Level 1 holds 77 experience: the rest is carried into level 2.
-				Assert.Equal("2,0," + (exp - 77), play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
-				Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
-				Assert.Contains(show, l => l.Trim().StartsWith("Lv @") && l.Contains("label '2'"));
-				Device.Execute("click closeBtn");
-				Engine.Run(4);
-				Assert.Equal("upgrade", Engine.LoadedScene);
-			});
+		{
+			string seen = play.Run(ToBattle + "wait 1;swipe Avery -29.11 5.07;swipe Aaron -32.92 22.25;swipe Jessie -33.65 9.75;wait 9;"
+				+ "swipe Avery -38.52 5.46;swipe Jessie -38.07 14.37;wait 9;swipe Aaron -30 12;swipe -32.92 22.25 -30 12;"
+				+ Train + "wait 40;" + Train + "wait 40;" + Charge(18, "5 -20", "3 -18") + "wait 30;" + Train + "wait 30;"
+				+ Charge(41, "45 12", "43 10") + "wait 60;" + Charge(41, "8 48", "6 46") + "wait 90;show;click closeBtn;wait 4");
+			string[] show = Play.LastShow(seen);
+			int exp = int.Parse(show.First(l => l.Contains("AddExp @")).Split('\'')[1].TrimStart('+'));
+			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
+			Assert.True(exp >= 77 && money > 0);
+			// Level 1 holds 77 experience: the rest is carried into level 2.
+			Assert.Equal("2,0," + (exp - 77), play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
+			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
+			Assert.Contains(show, l => l.Trim().StartsWith("Lv @") && l.Contains("label '2'"));
+			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+		}
 	}
 
 	[Fact]
