@@ -112,14 +112,22 @@ public class BattleTests
 		play.InProcess(Route, () => act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery)));
 	}
 
+	/// <summary>The Temple at the point (x z) trains ten Swordsmen.</summary>
+	internal static string TrainAt(string temple)
+	{
+		return "tap " + temple + ";wait 1;" + string.Concat(Enumerable.Repeat("tap A1/zhanghuanBtn;", 10)) + "wait 1;tap CloseButton;wait 1;";
+	}
 	/// <summary>The Temple at the base trains ten Swordsmen.</summary>
-	const string Train = "tap -32.92 22.25;wait 1;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;"
-		+ "tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;tap A1/zhanghuanBtn;wait 1;tap CloseButton;wait 1;";
+	static readonly string Train = TrainAt("-32.92 22.25");
+	/// <summary>Every Swordsman (up to n) goes to the point.</summary>
+	internal static string Send(int n, string point)
+	{
+		return string.Concat(Enumerable.Range(0, n).Select(i => "swipe Swordsman#" + i + " " + point + ";"));
+	}
 	/// <summary>Every Swordsman (up to n) and Avery charge the point, Aaron beside them, Jessie following Avery to heal her.</summary>
 	static string Charge(int n, string point, string aaron)
 	{
-		return string.Concat(Enumerable.Range(0, n).Select(i => "swipe Swordsman#" + i + " " + point + ";"))
-			+ "swipe Avery " + point + ";swipe Aaron " + aaron + ";swipe Jessie Avery;";
+		return Send(n, point) + "swipe Avery " + point + ";swipe Aaron " + aaron + ";swipe Jessie Avery;";
 	}
 
 	[Fact]

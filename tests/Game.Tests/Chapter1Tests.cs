@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Levels 1-2A, 1-4, 1-5 and 1-8, each reached from the map's enemy (a profile whose first level is won) and
-/// played to its end: 1-2A lost by play; the victories in this process, where the foes that level-1 heroes cannot beat
-/// are struck down and the levels' own scripts decide the rest.</summary>
+/// played to its end: 1-2A lost by play, 1-4 won by play (Swordsmen trained at its Temple); the other victories in this
+/// process, where the foes that level-1 heroes cannot beat are struck down and the levels' own scripts decide the rest.</summary>
 public class Chapter1Tests
 {
 	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 6;click fight;wait 8";
@@ -36,7 +36,6 @@ public class Chapter1Tests
 
 	[Theory]
 	[InlineData("1-2A", To12A)]
-	[InlineData("1-4", To14)]
 	public void WhenNoMonsterIsLeftTheLevelIsWon(string level, string route)
 	{
 		using (Play play = Play.Unlocked(1))
@@ -47,6 +46,27 @@ public class Chapter1Tests
 				Play.StrikeFoes();
 				play.Won();
 			});
+	}
+
+	[Fact]
+	public void Level14IsWonByTakingItsFarmsAndSendingWaveAfterWaveOfSwordsmenWhileTheHeroesKeepTheBase()
+	{
+		string train = BattleTests.TrainAt("-36.03 -5.33");
+		using (Play play = Play.Unlocked(1))
+		{
+			// Four farms and the Temple at the base, its rally point ahead of it; the heroes stay home, only the Swordsmen go out.
+			string seen = play.Run(Play.ToTheMap + To14 + ";wait 1;swipe Avery -21.54 -12.36;swipe Aaron -36.03 -5.33;swipe Jessie -25.86 -7.96;wait 10;"
+				+ "swipe Avery -17 -8.05;swipe Jessie -21.32 -3.65;wait 9;swipe Aaron -28 -2;swipe -36.03 -5.33 -28 -2;"
+				+ "swipe Avery -31 -3;swipe Jessie -33 -4;swipe Aaron -30 -6;" + train + "wait 30;" + train + "wait 30;" + train + "wait 30;"
+				+ BattleTests.Send(45, "-30 26") + "wait 30;" + train + "wait 30;" + BattleTests.Send(45, "33 -6") + "wait 30;" + train + "wait 30;"
+				+ BattleTests.Send(45, "50 0") + "wait 30;" + train + "wait 30;" + BattleTests.Send(45, "36 22") + "wait 30;show;click closeBtn;wait 4");
+			string[] show = Play.LastShow(seen);
+			Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
+			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
+			Assert.True(money > 0);
+			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
+			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+		}
 	}
 
 	[Fact]
