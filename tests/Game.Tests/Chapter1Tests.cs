@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Levels 1-2A, 1-4, 1-5 and 1-8, each reached from the map's enemy (a profile whose first level is won) and
-/// played to its end: 1-2A lost by play, 1-4 won by play (Swordsmen trained at its Temple); the other victories in this
-/// process, where the foes that level-1 heroes cannot beat are struck down and the levels' own scripts decide the rest.</summary>
+/// played to its end: 1-2A lost and won by play, 1-4 won by play (Swordsmen trained at their Temples); the other victories
+/// in this process, where the foes that level-1 heroes cannot beat are struck down and the levels' own scripts decide the rest.</summary>
 public class Chapter1Tests
 {
 	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 6;click fight;wait 8";
@@ -34,18 +34,30 @@ public class Chapter1Tests
 	/// <summary>The line the dialogue box shows.</summary>
 	static void Says(string key) { Assert.Contains(Device.Show().Split('\n'), l => l.Contains("content @") && l.Contains("'" + key + "'")); }
 
-	[Theory]
-	[InlineData("1-2A", To12A)]
-	public void WhenNoMonsterIsLeftTheLevelIsWon(string level, string route)
+	/// <summary>The dialogue boxes (temple taken, more than five units grouped) ignore orders until dismissed.</summary>
+	const string Dismiss = "tap DHK(Clone);tap DHK(Clone);";
+
+	[Fact]
+	public void Level12AIsWonByTakingTheWesternFarmsAndTrainingSwordsmenWithoutPauseWhileTheHeroesStayBack()
 	{
+		string train = Dismiss + BattleTests.TrainAt("-21.56 0.06");
 		using (Play play = Play.Unlocked(1))
-			play.InProcess(route, () =>
-			{
-				Assert.Equal(level, Engine.LoadedScene);
-				Assert.True(Global.enemy.Count >= 14);
-				Play.StrikeFoes();
-				play.Won();
-			});
+		{
+			// Four farms and the Temple, its rally point ahead of the farms; the Swordsmen meet every raid and the monsters'
+			// attacks at home, while the heroes keep to the farms and Jessie to the far south-west corner.
+			string seen = play.Run(Play.ToTheMap + To12A + ";wait 1;swipe Avery -20.06 -12.34;swipe Aaron -21.56 0.06;swipe Jessie -24.78 -16.68;wait 10;"
+				+ Dismiss + "tap Avery;swipe Avery -15.47 -17.04;tap Jessie;swipe Jessie -20.24 -21.21;wait 8;" + Dismiss
+				+ "swipe -21.56 0.06 -20 -4;tap Aaron;swipe Aaron -26 4;" + train + "wait 3;"
+				+ "tap Avery;swipe Avery -18 -18;tap Jessie;swipe Jessie -42 -25;tap Aaron;swipe Aaron -26 -20;"
+				+ string.Concat(Enumerable.Repeat(train + "wait 4;show;", 28)) + "wait 10;show;click closeBtn;wait 4");
+			string[] show = Play.LastShow(seen);
+			Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
+			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
+			Assert.True(money > 0);
+			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
+			Assert.Equal(1, play.Saved("Global.LevelUnlock").GetInt32());
+			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+		}
 	}
 
 	[Fact]
