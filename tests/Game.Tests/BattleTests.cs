@@ -139,15 +139,12 @@ public class BattleTests
 				+ "swipe Avery -38.52 5.46;swipe Jessie -38.07 14.37;wait 9;swipe Aaron -30 12;swipe -32.92 22.25 -30 12;"
 				+ Train + "wait 40;" + Train + "wait 40;" + Charge(18, "5 -20", "3 -18") + "wait 30;" + Train + "wait 30;"
 				+ Charge(41, "45 12", "43 10") + "wait 60;" + Charge(41, "8 48", "6 46") + "wait 90;show;click closeBtn;wait 4");
-			string[] show = Play.LastShow(seen);
+			string[] show = play.Victory(seen, 1);
 			int exp = int.Parse(show.First(l => l.Contains("AddExp @")).Split('\'')[1].TrimStart('+'));
-			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
-			Assert.True(exp >= 77 && money > 0);
+			Assert.True(exp >= 77);
 			// Level 1 holds 77 experience: the rest is carried into level 2.
 			Assert.Equal("2,0," + (exp - 77), play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
-			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
 			Assert.Contains(show, l => l.Trim().StartsWith("Lv @") && l.Contains("label '2'"));
-			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
 		}
 	}
 

@@ -50,13 +50,7 @@ public class Chapter1Tests
 				+ "swipe -21.56 0.06 -20 -4;tap Aaron;swipe Aaron -26 4;" + train + "wait 3;"
 				+ "tap Avery;swipe Avery -18 -18;tap Jessie;swipe Jessie -42 -25;tap Aaron;swipe Aaron -26 -20;"
 				+ string.Concat(Enumerable.Repeat(train + "wait 4;show;", 28)) + "wait 10;show;click closeBtn;wait 4");
-			string[] show = Play.LastShow(seen);
-			Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
-			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
-			Assert.True(money > 0);
-			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
-			Assert.Equal(1, play.Saved("Global.LevelUnlock").GetInt32());
-			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+			play.Victory(seen, 1);
 		}
 	}
 
@@ -72,12 +66,7 @@ public class Chapter1Tests
 				+ "swipe Avery -31 -3;swipe Jessie -33 -4;swipe Aaron -30 -6;" + train + "wait 30;" + train + "wait 30;" + train + "wait 30;"
 				+ BattleTests.Send(45, "-30 26") + "wait 30;" + train + "wait 30;" + BattleTests.Send(45, "33 -6") + "wait 30;" + train + "wait 30;"
 				+ BattleTests.Send(45, "50 0") + "wait 30;" + train + "wait 30;" + BattleTests.Send(45, "36 22") + "wait 30;show;click closeBtn;wait 4");
-			string[] show = Play.LastShow(seen);
-			Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
-			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
-			Assert.True(money > 0);
-			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
-			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+			play.Victory(seen, 1);
 		}
 	}
 

@@ -38,15 +38,9 @@ public class Chapter3Tests
 			play.Edit("Global.HeroInfo", "15,100,0", "Swordsman");
 			string seen = play.Run(Play.ToTheMap + Route(x, z) + ";wait 1;" + orders
 				+ string.Concat(Enumerable.Repeat(BattleTests.TrainAt(temple) + "wait 30;", trains)) + "show;click closeBtn;wait 4");
-			string[] show = Play.LastShow(seen);
+			string[] show = play.Victory(seen, 4);
 			Assert.Equal("== " + level + " ==", show[0]);
-			Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
 			Assert.DoesNotContain(show, l => l.StartsWith("EN"));
-			int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
-			Assert.True(money > 0);
-			Assert.Equal(money, play.Saved("Global.Coins").GetInt32());
-			Assert.Equal(4, play.Saved("Global.LevelUnlock").GetInt32());
-			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
 		}
 	}
 

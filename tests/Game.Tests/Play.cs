@@ -119,5 +119,19 @@ public sealed class Play : System.IDisposable
 		Assert.Equal(next, Engine.LoadedScene);
 	}
 
+	/// <summary>A played run that ends on Victor (its last `show`): the money it shows is saved, LevelUnlock is as given, and
+	/// closeBtn has led back to the map. Returns that show.</summary>
+	public string[] Victory(string seen, int levelUnlock)
+	{
+		string[] show = LastShow(seen);
+		Assert.Contains(show, l => l.StartsWith("Victor(Clone)"));
+		int money = int.Parse(show.First(l => l.Contains("Money @")).Split('\'')[1]);
+		Assert.True(money > 0);
+		Assert.Equal(money, Saved("Global.Coins").GetInt32());
+		Assert.Equal(levelUnlock, Saved("Global.LevelUnlock").GetInt32());
+		Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+		return show;
+	}
+
 	public void Dispose() { if (Directory.Exists(Data)) Directory.Delete(Data, true); }
 }
