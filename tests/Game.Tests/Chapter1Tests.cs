@@ -1,13 +1,9 @@
-using System;
-using System.IO;
 using System.Linq;
-using StandIn;
-using UnityEngine;
 using Xunit;
 
 /// <summary>Levels 1-2A, 1-4, 1-5 and 1-8, each reached from the map's enemy (a profile whose first level is won) and
-/// played to its end: 1-2A lost and won by play, 1-4 won by play (Swordsmen trained at their Temples); the other victories
-/// in this process, where the foes that level-1 heroes cannot beat are struck down and the levels' own scripts decide the rest.</summary>
+/// played to its end: 1-2A lost and won, 1-4 and 1-5 won (Swordsmen trained at their Temples; 1-5 with
+/// well-equipped heroes), 1-8 won by play (well-equipped heroes, HammerThrowers that reach the EN3 on the wall).</summary>
 public class Chapter1Tests
 {
 	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 6;click fight;wait 8";
@@ -30,9 +26,6 @@ public class Chapter1Tests
 		}
 	}
 
-
-	/// <summary>The line the dialogue box shows.</summary>
-	static void Says(string key) { Assert.Contains(Device.Show().Split('\n'), l => l.Contains("content @") && l.Contains("'" + key + "'")); }
 
 	/// <summary>The dialogue boxes (temple taken, more than five units grouped) ignore orders until dismissed.</summary>
 	const string Dismiss = "tap DHK(Clone);tap DHK(Clone);";
@@ -70,50 +63,76 @@ public class Chapter1Tests
 		}
 	}
 
-	[Fact]
-	public void Level15IsWonWhenTheWavesAreOverAndNoFoeIsLeft()
+	const string Temple15 = "-25.98 28.5";
+
+	/// <summary>A well-equipped hero, set in the saved profile: each slot's item number, name and upgrade level (within the
+	/// item's maxLv; equipping checks no level, and monsters follow the heroes' levels, not their gear).</summary>
+	static void Wear(Play play, string hero, params (string slot, int ino, string name, int lv)[] items)
 	{
-		using (Play play = Play.Unlocked(1))
-			play.InProcess(To15, () =>
-			{
-				Assert.Equal("1-5", Engine.LoadedScene);
-				for (int t = 0; t < 250; t += 5)
-				{
-					Engine.Run(5);
-					Play.StrikeFoes();
-					Assert.False(Play.Shown("Victor(Clone)"));
-				}
-				for (int t = 0; t < 20 && !Play.Shown("Victor(Clone)"); t++) { Engine.Run(1); Play.StrikeFoes(); }
-				play.Won();
-			});
+		foreach (var i in items)
+		{
+			play.Edit("Global.Items_" + hero, i.ino.ToString(), i.slot + "INo");
+			play.Edit("Global.Items_" + hero, i.name, i.slot + "Name");
+			play.Edit("Global.Items_" + hero, i.lv.ToString(), i.slot + "Lv");
+		}
 	}
 
 	[Fact]
-	public void Level18OpensTheGateBeatsTheWavesAndTheBossAndUnlocksChapter2()
+	public void Level15IsWonByWellEquippedHeroesHoldingTheTempleWhileItsSwordsmenOutlastTheWaves()
 	{
 		using (Play play = Play.Unlocked(1))
-			play.InProcess(To18, () =>
-			{
-				Assert.Equal("1-8", Engine.LoadedScene);
-				Play.Do("wait 3;tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content;wait 4");
-				Says("level1_8_5");
-				Play.Do("tap content;wait 2");
-				Assert.Equal(4, Global.enemy.Count);
-				Play.StrikeFoes();
-				Play.Do("swipe Avery Gate;wait 22");
-				Assert.False(Play.Shown("Gate"));
-				Says("level1_8_6");
-				Play.Do("tap content;wait 2");
-				for (int t = 0; t < 300 && !Play.Shown("DHK(Clone)"); t += 2) { Engine.Run(2); Play.StrikeFoes(); }
-				Says("level1_8_7");
-				Play.Do("tap content;wait 3;tap content;wait 3");
-				Assert.Equal(1, play.Saved("Global.LevelUnlock").GetInt32());
-				foreach (CharecterBaseScript boss in Global.enemy.Where(c => c.Chartcer == CharecterEnum.EN1Boss).ToList()) boss.behit(99999, Global.myteam[0].gameObject);
-				Play.Do("wait 6");
-				Says("level1_8_9");
-				Play.Do("tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content");
-				Assert.Equal(3, play.Saved("Global.LevelUnlock").GetInt32());
-				play.Won();
-			});
+		{
+			// data/Item_cloth.csv: maxLv 10 for these, 8 for the Devil Star.
+			foreach (var (hero, weap, cloth) in new[] { ("Avery", (63, "Wp_Colossus_Blade", 10), (65, "co_CloakoftheImmortal", 10)),
+				("Jessie", (64, "Wp_The_Eye_of_Phoenix", 10), (66, "co_ArmorofHonor", 10)), ("Aaron", (53, "Wp_Devil_Star", 8), (67, "co_Templararmor", 10)) })
+				Wear(play, hero, ("weap", weap.Item1, weap.Item2, weap.Item3), ("cloth", cloth.Item1, cloth.Item2, cloth.Item3),
+					("headItem", 70, "Ne_Dragon_heart", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			// The heroes take the Temple and four farms, the Temple's rally point is set east of it, and the heroes keep
+			// together by it; each round the Temple trains ten Swordsmen and the heroes are called back beside it.
+			string home = "swipe Avery -18 24;swipe Aaron -18 25;swipe Jessie -19 25;";
+			string round = BattleTests.TrainAt(Temple15) + "wait 18;" + home;
+			string seen = play.Run(Play.ToTheMap + To15 + ";swipe Avery " + Temple15 + ";swipe Jessie -34.42 21.01;swipe Aaron -39.22 16.76;wait 12;"
+				+ "swipe Avery -34.46 29.77;swipe Jessie -39.11 25.43;swipe Aaron -43.65 20.83;wait 12;"
+				+ "swipe Avery -38.9 34.25;swipe Jessie -43.55 29.91;wait 12;"
+				+ "swipe " + Temple15 + " -18 24;swipe Avery -18 24;swipe Aaron -18 25;swipe Jessie Avery;"
+				+ string.Concat(Enumerable.Repeat(round, 18)) + "wait 30;wait 30;wait 30;show;click closeBtn;wait 4");
+			play.Victory(seen, 1);
+		}
+	}
+
+	/// <summary>The five dialogues before the heroes take orders.</summary>
+	const string Talk = "wait 3;tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content;wait 4;tap content;wait 2;";
+
+	/// <summary>The Temple at (70.15, 22.89) trains five HammerThrowers.</summary>
+	static string Hammers()
+	{
+		return "tap 70.15 22.89;wait 1;" + string.Concat(Enumerable.Repeat("tap A3/zhanghuanBtn;", 5)) + "wait 1;tap CloseButton;wait 1;";
+	}
+
+	[Fact]
+	public void Level18IsWonByWellEquippedHeroesOpeningTheGateAndHammerThrowersReachingTheWall()
+	{
+		using (Play play = Play.Unlocked(1))
+		{
+			// data/Item_cloth.csv: maxLv 10 for these, 8 for the Devil Star.
+			Wear(play, "Avery", ("weap", 63, "Wp_Colossus_Blade", 10), ("cloth", 65, "co_CloakoftheImmortal", 10),
+				("headItem", 70, "Ne_Dragon_heart", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			Wear(play, "Jessie", ("weap", 64, "Wp_The_Eye_of_Phoenix", 10), ("cloth", 66, "co_ArmorofHonor", 10),
+				("headItem", 61, "Ne_The_Cat_s_Eye", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			Wear(play, "Aaron", ("weap", 53, "Wp_Devil_Star", 8), ("cloth", 67, "co_Templararmor", 10),
+				("headItem", 49, "Ne_Crescent_Moon", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			string seen = play.Run(Play.ToTheMap + To18 + ";" + Talk
+				// Avery opens the Gate; the dialogue that follows is closed once it shows.
+				+ "swipe Avery Gate;wait 22;wait 6;tap content;wait 4;"
+				// Avery takes the Temple, Aaron and Jessie the farms around it (their rice pays the training).
+				+ "swipe Avery 70.15 22.89;swipe Aaron 58.74 28.03;swipe Jessie 62.91 23.83;wait 25;"
+				+ "swipe Aaron 58.55 19.69;swipe Jessie 65.28 34.82;wait 20;swipe Aaron 69.41 30.67;swipe Jessie 64.9 12.05;wait 30;"
+				+ Hammers() + "wait 60;" + Hammers() + "wait 60;"
+				// The HammerThrowers go under the wall, where the EN3 on it is in their reach.
+				+ string.Concat(Enumerable.Range(0, 10).Select(i => "swipe HammerThrower#" + i + " 8" + i + " 20;")) + "swipe Aaron 86 19;"
+				// The boss fight and the closing dialogues.
+				+ string.Concat(Enumerable.Repeat("wait 10;tap content;", 25)) + "show;click closeBtn;wait 4");
+			play.Victory(seen, 3);
+		}
 	}
 }
