@@ -112,10 +112,10 @@ public class BattleTests
 		play.InProcess(Route, () => act(Global.myteam.First(c => c.Chartcer == CharecterEnum.Avery)));
 	}
 
-	/// <summary>The Temple at the point (x z) trains ten Swordsmen.</summary>
-	internal static string TrainAt(string temple)
+	/// <summary>The Temple at the point (x z) trains n of a unit (A1 Swordsmen, A2 Cavalry, A3 HammerThrowers).</summary>
+	internal static string TrainAt(string temple, string unit = "A1", int n = 10)
 	{
-		return "tap " + temple + ";wait 1;" + string.Concat(Enumerable.Repeat("tap A1/zhanghuanBtn;", 10)) + "wait 1;tap CloseButton;wait 1;";
+		return "tap " + temple + ";wait 1;" + string.Concat(Enumerable.Repeat("tap " + unit + "/zhanghuanBtn;", n)) + "wait 1;tap CloseButton;wait 1;";
 	}
 	/// <summary>The Temple at the base trains ten Swordsmen.</summary>
 	static readonly string Train = TrainAt("-32.92 22.25");

@@ -67,7 +67,7 @@ public class Chapter1Tests
 
 	/// <summary>A well-equipped hero, set in the saved profile: each slot's item number, name and upgrade level (within the
 	/// item's maxLv; equipping checks no level, and monsters follow the heroes' levels, not their gear).</summary>
-	static void Wear(Play play, string hero, params (string slot, int ino, string name, int lv)[] items)
+	internal static void Wear(Play play, string hero, params (string slot, int ino, string name, int lv)[] items)
 	{
 		foreach (var i in items)
 		{
@@ -76,17 +76,24 @@ public class Chapter1Tests
 			play.Edit("Global.Items_" + hero, i.lv.ToString(), i.slot + "Lv");
 		}
 	}
+	/// <summary>The three heroes in top gear: each one's best weapon and cloth at their maxLv (10, 8 for the Devil Star in
+	/// data/Item_cloth.csv), the two Dragon rings, Avery the Dragon heart, Jessie and Aaron the necklaces given.</summary>
+	internal static void TopGear(Play play, (int ino, string name) jessieHead, (int ino, string name) aaronHead)
+	{
+		Wear(play, "Avery", ("weap", 63, "Wp_Colossus_Blade", 10), ("cloth", 65, "co_CloakoftheImmortal", 10),
+			("headItem", 70, "Ne_Dragon_heart", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+		Wear(play, "Jessie", ("weap", 64, "Wp_The_Eye_of_Phoenix", 10), ("cloth", 66, "co_ArmorofHonor", 10),
+			("headItem", jessieHead.ino, jessieHead.name, 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+		Wear(play, "Aaron", ("weap", 53, "Wp_Devil_Star", 8), ("cloth", 67, "co_Templararmor", 10),
+			("headItem", aaronHead.ino, aaronHead.name, 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+	}
 
 	[Fact]
 	public void Level15IsWonByWellEquippedHeroesHoldingTheTempleWhileItsSwordsmenOutlastTheWaves()
 	{
 		using (Play play = Play.Unlocked(1))
 		{
-			// data/Item_cloth.csv: maxLv 10 for these, 8 for the Devil Star.
-			foreach (var (hero, weap, cloth) in new[] { ("Avery", (63, "Wp_Colossus_Blade", 10), (65, "co_CloakoftheImmortal", 10)),
-				("Jessie", (64, "Wp_The_Eye_of_Phoenix", 10), (66, "co_ArmorofHonor", 10)), ("Aaron", (53, "Wp_Devil_Star", 8), (67, "co_Templararmor", 10)) })
-				Wear(play, hero, ("weap", weap.Item1, weap.Item2, weap.Item3), ("cloth", cloth.Item1, cloth.Item2, cloth.Item3),
-					("headItem", 70, "Ne_Dragon_heart", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			TopGear(play, (70, "Ne_Dragon_heart"), (70, "Ne_Dragon_heart"));
 			// The heroes take the Temple and four farms, the Temple's rally point is set east of it, and the heroes keep
 			// together by it; each round the Temple trains ten Swordsmen and the heroes are called back beside it.
 			string home = "swipe Avery -18 24;swipe Aaron -18 25;swipe Jessie -19 25;";
@@ -103,31 +110,19 @@ public class Chapter1Tests
 	/// <summary>The five dialogues before the heroes take orders.</summary>
 	const string Talk = "wait 3;tap content;wait 2;tap content;wait 2;tap content;wait 2;tap content;wait 4;tap content;wait 2;";
 
-	/// <summary>The Temple at (70.15, 22.89) trains five HammerThrowers.</summary>
-	static string Hammers()
-	{
-		return "tap 70.15 22.89;wait 1;" + string.Concat(Enumerable.Repeat("tap A3/zhanghuanBtn;", 5)) + "wait 1;tap CloseButton;wait 1;";
-	}
-
 	[Fact]
 	public void Level18IsWonByWellEquippedHeroesOpeningTheGateAndHammerThrowersReachingTheWall()
 	{
 		using (Play play = Play.Unlocked(1))
 		{
-			// data/Item_cloth.csv: maxLv 10 for these, 8 for the Devil Star.
-			Wear(play, "Avery", ("weap", 63, "Wp_Colossus_Blade", 10), ("cloth", 65, "co_CloakoftheImmortal", 10),
-				("headItem", 70, "Ne_Dragon_heart", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
-			Wear(play, "Jessie", ("weap", 64, "Wp_The_Eye_of_Phoenix", 10), ("cloth", 66, "co_ArmorofHonor", 10),
-				("headItem", 61, "Ne_The_Cat_s_Eye", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
-			Wear(play, "Aaron", ("weap", 53, "Wp_Devil_Star", 8), ("cloth", 67, "co_Templararmor", 10),
-				("headItem", 49, "Ne_Crescent_Moon", 0), ("JewelryL", 69, "Ri_Dragon_Claw", 0), ("JewelryR", 68, "Ri_Dragon_s_Vigor", 0));
+			TopGear(play, (61, "Ne_The_Cat_s_Eye"), (49, "Ne_Crescent_Moon"));
 			string seen = play.Run(Play.ToTheMap + To18 + ";" + Talk
 				// Avery opens the Gate; the dialogue that follows is closed once it shows.
 				+ "swipe Avery Gate;wait 22;wait 6;tap content;wait 4;"
 				// Avery takes the Temple, Aaron and Jessie the farms around it (their rice pays the training).
 				+ "swipe Avery 70.15 22.89;swipe Aaron 58.74 28.03;swipe Jessie 62.91 23.83;wait 25;"
 				+ "swipe Aaron 58.55 19.69;swipe Jessie 65.28 34.82;wait 20;swipe Aaron 69.41 30.67;swipe Jessie 64.9 12.05;wait 30;"
-				+ Hammers() + "wait 60;" + Hammers() + "wait 60;"
+				+ BattleTests.TrainAt("70.15 22.89", "A3", 5) + "wait 60;" + BattleTests.TrainAt("70.15 22.89", "A3", 5) + "wait 60;"
 				// The HammerThrowers go under the wall, where the EN3 on it is in their reach.
 				+ string.Concat(Enumerable.Range(0, 10).Select(i => "swipe HammerThrower#" + i + " 8" + i + " 20;")) + "swipe Aaron 86 19;"
 				// The boss fight and the closing dialogues.

@@ -10,7 +10,7 @@ using Xunit;
 /// code decides the rest.</summary>
 public class Chapter2Tests
 {
-	static string ToLevel(float x, float z) { return FormattableString.Invariant($"tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 5;click fight;wait 8;"); }
+	internal static string ToLevel(float x, float z) { return FormattableString.Invariant($"tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 5;click fight;wait 8;"); }
 
 
 	[Theory]

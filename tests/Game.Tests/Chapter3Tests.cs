@@ -6,12 +6,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Chapter 3 (3-1 ... 3-6, 3-8) and the ending, each reached from its enemy on the map (a profile at chapter 3,
-/// Avery saved a few steps from that enemy). 3-1 and 3-2 are won by play; the other victories run in this process: the
+/// Avery saved a few steps from that enemy). 3-1 and 3-2 are won by play (3-3 and 3-4 in Chapter3PlayTests); the other victories run in this process: the
 /// foes that level-1 heroes cannot beat are struck down and the levels' own scripts decide the rest; 3-8's dialogues and
 /// lanterns are played.</summary>
 public class Chapter3Tests
 {
-	static Play Near(float x, float z, int unlock)
+	internal static Play Near(float x, float z, int unlock)
 	{
 		Play play = new Play();
 		play.Run("wait 1");
@@ -20,12 +20,12 @@ public class Chapter3Tests
 		play.Edit("Global.CamVec3", new { x = x + 0.52, y = 65, z = z - 54.91 });
 		return play;
 	}
-	static string Route(float x, float z) { return FormattableString.Invariant($"tap {x} {z};wait 3;click fight;wait 8"); }
+	internal static string Route(float x, float z) { return FormattableString.Invariant($"tap {x} {z};wait 3;click fight;wait 8"); }
 
 
 	/// <summary>Each order to a hero is given twice: a hero standing on a farm shares the press with the farm, and the
 	/// picker takes them in turn (an order to a farm does nothing).</summary>
-	static string Twice(params string[] orders) { return string.Concat(orders.Select(o => "swipe " + o + ";swipe " + o + ";")); }
+	internal static string Twice(params string[] orders) { return string.Concat(orders.Select(o => "swipe " + o + ";swipe " + o + ";")); }
 
 	/// <summary>A profile at chapter 3 (Avery a few steps from the level's enemy at x z) whose Swordsmen are set to level 15
 	/// (ShenBin reaches that only with heroes of level 30; with level 1 or 10 Swordsmen the enemy's wave of EN5, EN6 and
@@ -61,8 +61,6 @@ public class Chapter3Tests
 	}
 
 	[Theory]
-	[InlineData("3-3", 140, -5.5f)]
-	[InlineData("3-4", 152, -11.5f)]
 	[InlineData("3-5", 164, -5.5f)]
 	public void WhenNoMonsterIsLeftTheLevelIsWon(string level, float x, float z)
 	{
