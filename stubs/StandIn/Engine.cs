@@ -52,7 +52,6 @@ namespace StandIn
 			Physics.Reset(); Input.Reset();
 		}
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 		/// <summary>A prefab (or other asset) found by Resources.Load(path); built on first use, outside the scene.</summary>
 		public static void RegisterPrefab(string path, Func<Object> make) { assetMakers[path] = make; assets.Remove(path); }
 		/// <summary>Builds a prefab: objects made inside are assets (never awake, never updated) until instantiated.</summary>
