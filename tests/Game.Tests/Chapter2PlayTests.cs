@@ -7,7 +7,7 @@ using Xunit;
 public class Chapter2PlayTests
 {
 	/// <summary>The heroes in top gear (data/Item_cloth.csv: maxLv 10, 8 for the Devil Star); Swordsmen and HammerThrowers at level 15.</summary>
-	static Play Geared()
+	internal static Play Geared()
 	{
 		Play play = Play.Unlocked(3);
 		Chapter1Tests.TopGear(play, (70, "Ne_Dragon_heart"), (70, "Ne_Dragon_heart"));
@@ -17,7 +17,7 @@ public class Chapter2PlayTests
 	}
 
 	/// <summary>Every HammerThrower (up to n) goes to the point.</summary>
-	static string SendHammers(int n, string point)
+	internal static string SendHammers(int n, string point)
 	{
 		return string.Concat(Enumerable.Range(0, n).Select(i => "swipe HammerThrower#" + i + " " + point + ";"));
 	}

@@ -6,7 +6,7 @@ using Xunit;
 /// the Temple while it trains ten Swordsmen every round (the rally point beside it), until no monster is left.</summary>
 public class Chapter3PlayTests
 {
-	static Play Geared(float x, float z)
+	internal static Play Geared(float x, float z)
 	{
 		Play play = Chapter3Tests.Near(x, z, 4);
 		play.Edit("Global.HeroInfo", "15,100,0", "Swordsman");

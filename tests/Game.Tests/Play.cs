@@ -77,7 +77,7 @@ public sealed class Play : System.IDisposable
 		return play;
 	}
 
-	/// <summary>The title, the map and the typed commands in this process, on this play's data folder; then the test acts.</summary>
+	/// <summary>The title, the map and the typed commands in this process (Random seeded as a run starts), on this play's data folder; then the test acts.</summary>
 	public void InProcess(string commands, System.Action act)
 	{
 		string was = Settings.DataFolder;
@@ -86,6 +86,7 @@ public sealed class Play : System.IDisposable
 			Settings.DataFolder = Data;
 			Engine.Output = TextWriter.Null;
 			Engine.Reset();
+			UnityEngine.Random.InitState(Settings.Seed);
 			Program.Register();
 			Engine.LoadNow("index");
 			Do(ToTheMap + commands);
@@ -95,18 +96,6 @@ public sealed class Play : System.IDisposable
 	}
 	public static void Do(string commands) { foreach (string c in commands.Split(';')) Device.Execute(c); }
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
-	/// <summary>Strikes down every foe left (a hero's blow), as a stronger team would.</summary>
-	public static void StrikeFoes()
-	{
-		CharecterBaseScript hero = Global.myteam.FirstOrDefault(c => c != null && c.HPValue > 0);
-		foreach (CharecterBaseScript foe in Global.enemy.Where(e => e != null && e.HPValue > 0).ToList()) foe.behit(99999, hero != null ? hero.gameObject : null);
-	}
-	/// <summary>Runs up to `seconds`, each second striking down every foe left, until `name` shows.</summary>
-	public static bool StrikeUntil(string name, float seconds)
-	{
-		for (float t = 0; t < seconds && !Shown(name); t++) { StrikeFoes(); Engine.Run(1); }
-		return Shown(name);
-	}
 	/// <summary>Victor shows, its money is saved, and its button leads on (to the map, or after 3-8 to the ending).</summary>
 	public void Won(string next = "upgrade")
 	{
