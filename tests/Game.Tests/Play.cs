@@ -77,7 +77,7 @@ public sealed class Play : System.IDisposable
 		return play;
 	}
 
-	/// <summary>The title, the map and the typed commands in this process (Random seeded as a run starts), on this play's data folder; then the test acts.</summary>
+	/// <summary>The title, the map and the typed commands in this process (seeded and stepped as a run starts), on this play's data folder; then the test acts.</summary>
 	public void InProcess(string commands, System.Action act)
 	{
 		string was = Settings.DataFolder;
@@ -89,24 +89,13 @@ public sealed class Play : System.IDisposable
 			UnityEngine.Random.InitState(Settings.Seed);
 			Program.Register();
 			Engine.LoadNow("index");
+			Engine.Step();
 			Do(ToTheMap + commands);
 			act();
 		}
 		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = System.Console.Out; }
 	}
 	public static void Do(string commands) { foreach (string c in commands.Split(';')) Device.Execute(c); }
-	public static bool Shown(string name) { return GameObject.Find(name) != null; }
-	/// <summary>Victor shows, its money is saved, and its button leads on (to the map, or after 3-8 to the ending).</summary>
-	public void Won(string next = "upgrade")
-	{
-		for (int t = 0; t < 30 && !Shown("closeBtn"); t++) Engine.Run(1);
-		Assert.True(Shown("Victor(Clone)"));
-		int money = int.Parse(Device.Show().Split('\n').First(l => l.Contains("Money @")).Split('\'')[1]);
-		Assert.True(money > 0);
-		Assert.Equal(money, Saved("Global.Coins").GetInt32());
-		Do("click closeBtn;wait 4");
-		Assert.Equal(next, Engine.LoadedScene);
-	}
 
 	/// <summary>A played run that ends on Victor (its last `show`): the money it shows is saved, LevelUnlock is as given, and
 	/// closeBtn has led back to the map. Returns that show.</summary>
