@@ -44,12 +44,12 @@ namespace StandIn
 		public static void Log(string format, params object[] args) { Output.WriteLine(format, args); }
 		public static void Log(object value) { Output.WriteLine(value); }
 
-		/// <summary>Forgets every object, scene and prefab, and restarts time: a new run of the program.</summary>
+		/// <summary>Forgets every object, scene and prefab, and restarts time and Random: a new run of the program.</summary>
 		public static void Reset()
 		{
 			objects.Clear(); scenes.Clear(); assetMakers.Clear(); assets.Clear(); coroutines.Clear(); doomed.Clear(); invokes.Clear();
 			Frame = 0; Now = RealNow = 0; Time.timeScale = 1; LoadedScene = ""; pendingScene = null; deferred = null;
-			Physics.Reset(); Input.Reset();
+			Physics.Reset(); Input.Reset(); UnityEngine.Random.InitState(Settings.Seed);
 		}
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 		/// <summary>A prefab (or other asset) found by Resources.Load(path); built on first use, outside the scene.</summary>

@@ -77,7 +77,7 @@ public sealed class Play : System.IDisposable
 		return play;
 	}
 
-	/// <summary>The title, the map and the typed commands in this process (seeded and stepped as a run starts), on this play's data folder; then the test acts.</summary>
+	/// <summary>The title, the map and the typed commands in this process (stepped once as a run starts), on this play's data folder; then the test acts.</summary>
 	public void InProcess(string commands, System.Action act)
 	{
 		string was = Settings.DataFolder;
@@ -86,16 +86,14 @@ public sealed class Play : System.IDisposable
 			Settings.DataFolder = Data;
 			Engine.Output = TextWriter.Null;
 			Engine.Reset();
-			UnityEngine.Random.InitState(Settings.Seed);
 			Program.Register();
 			Engine.LoadNow("index");
 			Engine.Step();
-			Do(ToTheMap + commands);
+			foreach (string c in (ToTheMap + commands).Split(';')) Device.Execute(c);
 			act();
 		}
 		finally { Engine.Quit(); Engine.Reset(); Settings.DataFolder = was; Engine.Output = System.Console.Out; }
 	}
-	public static void Do(string commands) { foreach (string c in commands.Split(';')) Device.Execute(c); }
 
 	/// <summary>A played run that ends on Victor (its last `show`): the money it shows is saved, LevelUnlock is as given, and
 	/// closeBtn has led back to the map. Returns that show.</summary>
