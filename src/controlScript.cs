@@ -27,6 +27,7 @@ public class controlScript : MonoBehaviour {
 			enemies[i].SetActive(Global.LevelUnlock >= unlockAt[i]);
 		}
 		walkHand.SetActive(Global.LevelUnlock == 0);
+		meeting = touching();
 	}
 
 	void Update () {
@@ -40,16 +41,22 @@ public class controlScript : MonoBehaviour {
 			&& Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, ground)) {
 			Avery.runto(new Vector3(hit.point.x, Avery.transform.position.y, hit.point.z));
 		}
+		GameObject touched = touching();
+		if (touched != null && touched != meeting && Global.cancaozuo) {
+			meet(touched);
+		}
+		meeting = touched;
+	}
+
+	// The enemy Avery stands on, if any: the pop-up opens when he walks onto one, not for the one he stands on as the map opens.
+	GameObject touching () {
 		GameObject touched = null;
 		foreach (GameObject e in enemies) {
 			if (e.activeSelf && e.collider.bounds.Intersects(Avery.collider.bounds)) {
 				touched = e;
 			}
 		}
-		if (touched != null && touched != meeting && Global.cancaozuo) {
-			meet(touched);
-		}
-		meeting = touched;
+		return touched;
 	}
 
 	void LateUpdate () {

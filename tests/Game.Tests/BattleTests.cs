@@ -98,9 +98,10 @@ public class BattleTests
 	{
 		using (Play play = Play.Unlocked(1))
 		{
-			string seen = play.Run(ToBattle + "wait 150;show;click loseBtn;wait 5");
+			string seen = play.Run(ToBattle + "wait 150;show;click loseBtn;wait 5;show");
 			Assert.Contains(Shows(seen).Last(s => s[0].StartsWith("1-3")), l => l.StartsWith("Lose(Clone)"));
 			Assert.EndsWith("-- scene upgrade", seen.Trim().Split('\n').Last(l => l.StartsWith("-- scene")));
+			Assert.DoesNotContain(Play.LastShow(seen), l => l.Contains("ENEMYCamera"));
 			Assert.Equal("1,100,0", play.Saved("Global.HeroInfo").GetProperty("Avery").GetString());
 			Assert.Equal(0, play.Saved("Global.Coins").GetInt32());
 		}

@@ -53,6 +53,12 @@ public class MapTests
 			Assert.Contains(met, l => l.Contains("bossormonster") && l.Contains("'EnemuesEncountered'"));
 			Assert.DoesNotContain(Play.LastShow(seen), l => l.Contains("ENEMYCamera"));
 			Assert.True(seen.LastIndexOf("-- scene loadingSense") < seen.LastIndexOf("-- scene 1-3"));
+			// Back on the map, Avery stands where he met the enemy, with no pop-up until he walks off and onto it again.
+			seen = play.Run(Play.ToTheMap + "show;tap -6 -11.5;wait 4;tap 8 -11.5;wait 4;show");
+			string[] back = EquipmentTests.FirstShow(seen);
+			Assert.InRange(Play.Position(back, "Avery")[0], 6f, 10f);
+			Assert.DoesNotContain(back, l => l.Contains("ENEMYCamera"));
+			Assert.Contains(Play.LastShow(seen), l => l.Contains("ENEMYCamera"));
 		}
 	}
 }
