@@ -44,7 +44,7 @@ public class ItemSelectedBg : MonoBehaviour
         TweenAlpha.Begin(this.gameObject, 0.2f, 1);
         TweenScale.Begin(this.gameObject, 0.2f, new Vector3(76, 70, 1));
         //显示按钮
-        if (slot.uibtn.isenb)
+        if (slot.uibtn.isenb && slot.from != ItemSlotEnum.Hero)
         {
             btn.gameObject.SetActive(true);
             if (slot.from == ItemSlotEnum.Store)

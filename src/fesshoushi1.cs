@@ -966,12 +966,4 @@ public class fesshoushi1 : MonoBehaviour
 			StartCoroutine ("checkAveryAssisted");
 		}
 	}
-
-	// The last line's callback: the tutorial is won, with Level1_1's rewards and unlock.
-	void step24 ()
-	{
-		Global.islevelOver = true;
-		((GameObject)Instantiate (Resources.Load ("UI/Victor"))).GetComponent<Victor> ().init (120, 120, 120, 200, new System.Collections.Generic.List<int> { 1, 10, 2, 27, 23 });
-		Global.UnlockBigLevel (1);
-	}
 }

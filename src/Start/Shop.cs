@@ -185,7 +185,7 @@ public static partial class Program
 		hand.con = con;
 		hand.gameObject.SetActive(false);
 		con.equipHand = hand.gameObject;
-		// The coin shop's purchase results come back through this listener.
+		// The coin shop's purchase and restore results come back through this listener.
 		Obj("AndroidPurchasesListener").AddComponent<AndroidPurchasesListener>();
 		// The panel is laid out in NGUI's x,y; the stand-in's cameras look down y, so it lies turned into the x,z plane below.
 		plane.transform.localRotation = Quaternion.Euler(90, 0, 0);
@@ -311,6 +311,9 @@ public static partial class Program
 		t.loadingText = Label(pn, "loadingText");
 		t.loadingText.gameObject.SetActive(false);
 		Button<Back>(pn, "ShopBack").main = t.gameObject;
+		UIButtonMessage restore = Button<UIButtonMessage>(pn, "RestoreBtn", 400);
+		restore.target = t.gameObject;
+		restore.functionName = "restore";
 		return t.gameObject;
 	}
 	static GameObject BuyItemPopup()

@@ -85,6 +85,14 @@ public class UIButton : MonoBehaviour
 	}
 }
 
+/// <summary>Binds a button to a method of its target: a click sends functionName to target, with the button as the value.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+	void OnClick() { if (target != null && !string.IsNullOrEmpty(functionName)) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
+}
+
 public class UIPanel : MonoBehaviour
 {
 	public float alpha = 1f;

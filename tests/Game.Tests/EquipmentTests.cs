@@ -68,7 +68,8 @@ public class EquipmentTests
 		{
 			play.Run("wait 1");
 			play.Edit("Global.Items", "1,0", "0");
-			string[] show = Play.LastShow(play.Run(Play.ToTheMap + "click RightBtns2;wait 1;click ItemSlot(Clone)#0;wait 0.5;show"));
+			string seen = play.Run(Play.ToTheMap + "click RightBtns2;wait 1;click ItemSlot(Clone)#0;wait 0.5;show;click WeaponSlot;wait 0.5;show");
+			string[] show = FirstShow(seen);
 			Assert.Contains("ItemSelectedBg", Line(show, "ItemSlot(Clone)", 0, 1));
 			Assert.Contains("'co_ParkourJacket' RGBA(0.498, 0.498, 0.498", Line(show, "itemName"));
 			Assert.Contains("'co_ParkourJacketGray'", Line(show, "txt"));
@@ -76,6 +77,9 @@ public class EquipmentTests
 			Assert.Contains("'1'", Line(show, "DEFVAL"));
 			Assert.Contains("'10'", Line(show, "MON"));
 			Assert.Contains("'sell'", Line(show, "BuyorSellorUpgradeButton", 0, 1));
+			// A hero's worn item shows its details with no buy or sell button.
+			Assert.Contains("'Wp_WoodenSword'", Line(Play.LastShow(seen), "itemName"));
+			Assert.DoesNotContain(Play.LastShow(seen), l => l.Contains("BuyorSellorUpgradeButton"));
 		}
 	}
 

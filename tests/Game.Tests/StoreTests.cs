@@ -123,12 +123,13 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void TheCoinShopAsksTheStoreAndAnUnpaidPurchaseAddsNothing()
+	public void TheCoinShopAsksTheStoreAndAnUnpaidPurchaseOrAnEmptyRestoreAddsNothing()
 	{
 		using (Play play = new Play())
 		{
-			string seen = play.Run(Play.ToTheMap + "click RightBtns4;wait 1;click Buy20000;wait 1;show;click ShopBack;wait 1;click RightBtns2;wait 1;click RefreashBtn;wait 1;click NoMoneyShop;wait 1;show");
+			string seen = play.Run(Play.ToTheMap + "click RightBtns4;wait 1;click Buy20000;wait 1;click RestoreBtn;wait 1;show;click ShopBack;wait 1;click RightBtns2;wait 1;click RefreashBtn;wait 1;click NoMoneyShop;wait 1;show");
 			Assert.Contains("AndroidPurchases: PurchaseItem 20000", seen);
+			Assert.Contains("StoreKit: restoreCompletedTransactions", seen);
 			Assert.DoesNotContain(FirstShow(seen), l => l.Contains("loadingbg"));
 			Assert.Contains(Play.LastShow(seen), l => l.StartsWith("Shop(Clone)"));
 			Assert.Equal(0, play.Saved("Global.Coins").GetInt32());
@@ -160,6 +161,24 @@ public class StoreTests
 			Engine.Output = output;
 			Directory.Delete(Settings.DataFolder, true);
 			Settings.DataFolder = was;
+		}
+	}
+
+	[Fact]
+	public void ARestoredPurchaseAddsItsCoinsAndSavesThem()
+	{
+		using (Play play = new Play())
+		{
+			StoreKitBinding.restoreForTest.Add("250000");
+			try
+			{
+				play.InProcess("click RightBtns4;wait 1;click RestoreBtn;wait 3", () =>
+				{
+					Assert.Equal(250000, ES2.Load<int>("Global.Coins", Global.JiaMisettings));
+					Assert.DoesNotContain("Shop(Clone)", Device.Show());
+				});
+			}
+			finally { StoreKitBinding.restoreForTest.Clear(); }
 		}
 	}
 }
