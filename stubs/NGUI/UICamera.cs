@@ -39,12 +39,16 @@ public class UICamera : MonoBehaviour
 		return null;
 	}
 
-	/// <summary>A tap on the object: OnPress(true), OnPress(false), OnClick. Returns why it could not, or null.</summary>
+	/// <summary>A tap on the object: the pointer on it, OnPress(true), one frame runs, OnPress(false), OnClick. Returns why it
+	/// could not, or null.</summary>
 	public static string SimulateClick(GameObject target)
 	{
 		string error = Refuse(target, out UICamera cam);
 		if (error != null) return error;
+		Vector3 p = cam.camera != null ? cam.camera.WorldToScreenPoint(target.transform.position) : Vector3.zero;
+		Input.mousePosition = new Vector3(p.x, p.y, 0);
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		StandIn.Engine.Step();
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		return null;

@@ -11,7 +11,7 @@ using Xunit;
 /// in this process.</summary>
 public class BattleTests
 {
-	const string Route = "tap -10 -20;wait 5;tap 8 -11.5;wait 6;click fight;wait 8;", ToBattle = Play.ToTheMap + Route;
+	const string Route = "tap -10 -20;wait 5;tap 8 -11.5;wait 5.97;click fight;wait 8;", ToBattle = Play.ToTheMap + Route;
 
 	/// <summary>The `show` blocks of a run, in order.</summary>
 	static string[][] Shows(string output) { return output.Split("== ").Skip(1).Select(s => s.Split('\n').Select(l => l.TrimEnd()).ToArray()).ToArray(); }

@@ -6,11 +6,11 @@ using Xunit;
 /// well-equipped heroes), 1-8 won by play (well-equipped heroes, HammerThrowers that reach the EN3 on the wall).</summary>
 public class Chapter1Tests
 {
-	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 6;click fight;wait 8";
+	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 5.97;click fight;wait 8";
 	const string East = "tap -10 -20;wait 4;tap 10 -20;wait 5;";
-	const string To14 = East + "tap 20 -5.5;wait 5;click fight;wait 8";
-	const string To15 = East + "tap 30 -20;wait 5;tap 32 -11.5;wait 4;click fight;wait 8";
-	const string To18 = East + "tap 30 -20;wait 5;tap 44 -20;wait 4;tap 44 -5.5;wait 6;click fight;wait 8";
+	const string To14 = East + "tap 20 -5.5;wait 4.97;click fight;wait 8";
+	const string To15 = East + "tap 30 -20;wait 5;tap 32 -11.5;wait 3.97;click fight;wait 8";
+	const string To18 = East + "tap 30 -20;wait 5;tap 44 -20;wait 4;tap 44 -5.5;wait 5.97;click fight;wait 8";
 
 	[Fact]
 	public void Level12AIsLostWhenTheHeroesFallAndItsButtonGoesBackToTheMap()

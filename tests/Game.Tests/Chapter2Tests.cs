@@ -6,7 +6,7 @@ using Xunit;
 /// come and the heroes fall (the victories are played in Chapter2PlayTests, Level24PlayTests and Level28PlayTests).</summary>
 public class Chapter2Tests
 {
-	internal static string ToLevel(float x, float z) { return FormattableString.Invariant($"tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 5;click fight;wait 8;"); }
+	internal static string ToLevel(float x, float z) { return FormattableString.Invariant($"tap -26 -25;wait 4;tap {x} -25;wait 25;tap {x} {z};wait 4.97;click fight;wait 8;"); }
 
 	[Theory]
 	[InlineData("2-1", 56, -11.5f, 90)]

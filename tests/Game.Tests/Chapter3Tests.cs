@@ -16,7 +16,7 @@ public class Chapter3Tests
 		play.Edit("Global.CamVec3", new { x = x + 0.52, y = 65, z = z - 54.91 });
 		return play;
 	}
-	internal static string Route(float x, float z) { return FormattableString.Invariant($"tap {x} {z};wait 3;click fight;wait 8"); }
+	internal static string Route(float x, float z) { return FormattableString.Invariant($"tap {x} {z};wait 2.97;click fight;wait 8"); }
 
 
 	/// <summary>Each order to a hero is given twice: a hero standing on a farm shares the press with the farm, and the

@@ -42,12 +42,15 @@ public class EquipmentTests
 			play.Run("wait 1");
 			play.Edit("Global.Items", "2,0", "0");
 			play.Edit("Global.Items", "3,0", "1");
-			string seen = play.Run(Open + "drag ItemSlot(Clone)#1;drop WeaponSlot;wait 0.5;drag ItemSlot(Clone)#0;drop WeaponSlot;wait 0.5;show;click Back;wait 1;show");
+			string seen = play.Run(Open + "drag ItemSlot(Clone)#1;drop WeaponSlot;wait 0.5;drag ItemSlot(Clone)#0;drop WeaponSlot;wait 0.5;"
+				+ "click ItemSlot(Clone)#0;wait 0.5;show;click Back;wait 1;show");
 			string[] open = FirstShow(seen);
-			// Jessie's staff is red for Avery and stays in the bag; Avery's sword swaps with the one he held.
+			// Jessie's staff is red for Avery and stays in the bag; Avery's sword swaps with the one he held, and a click on
+			// its cell then shows it and leaves both where they are.
+			Assert.Contains("'Wp_WoodenSword'", Line(open, "itemName"));
 			Assert.Contains("sprite Wp_Oakwood_Staff RGBA(1.000, 0.000, 0.000", Line(open, "ItemSlot(Clone)", 1, 1));
 			Assert.Contains("sprite Wp_Longsword", Line(open, "WeaponSlot", 0, 1));
-			Assert.Contains("sprite Wp_WoodenSword", Line(open, "ItemSlot(Clone)", 0, 1));
+			Assert.Contains("sprite Wp_WoodenSword", Line(open, "ItemSlot(Clone)", 0, 2));
 			Assert.Equal("2", play.Saved("Global.Items_Avery").GetProperty("weapINo").GetString());
 			Assert.Equal("85,0", play.Saved("Global.Items").GetProperty("0").GetString());
 			Assert.Equal("3,0", play.Saved("Global.Items").GetProperty("1").GetString());

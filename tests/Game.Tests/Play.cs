@@ -66,7 +66,9 @@ public sealed class Play : System.IDisposable
 		return line.Substring(line.IndexOf('@') + 1).Split(' ')[0].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 	}
 
-	public const string ToTheMap = "wait 1;click StartBtn;wait 15;";
+	/// <summary>A click lasts a frame, so the waits before this click and the routes' `click fight` are a frame short: the
+	/// played levels run on the frames they were played on.</summary>
+	public const string ToTheMap = "wait 0.97;click StartBtn;wait 15;";
 
 	/// <summary>A profile (made by a first start) whose LevelUnlock is set, as if the levels before were won.</summary>
 	public static Play Unlocked(int levelUnlock)

@@ -14,7 +14,7 @@ public class TutorialTests
 	{
 		using (Play play = new Play())
 		{
-			string seen = play.Run(Play.ToTheMap + "tap -16 -11.5;wait 3;click fight;wait 8;"
+			string seen = play.Run(Play.ToTheMap + "tap -16 -11.5;wait 2.97;click fight;wait 8;"
 				+ T + "wait 1;show;swipe Avery -22 -12;wait 2;" + T + "wait 1;" + T + "wait 1;show;swipe Jessie -24 -6;wait 2;show;swipe Aaron -24 -16;wait 2;"
 				+ T + "wait 1;show;swipe Avery 40 -8 0.5;wait 5;" + T + "wait 1;show;swipe Avery -3 -3;wait 3;swipe Avery EN1;wait 10;"
 				+ T + "wait 1;show;swipe Jessie Avery;wait 15;show;swipe Jessie Aaron;wait 15;" + T + "wait 4;" + T + "wait 30;" + T + "wait 3;"
