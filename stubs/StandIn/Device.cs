@@ -11,7 +11,7 @@ namespace StandIn
 	public static class Device
 	{
 		static GameObject dragged;
-		public const string Help = "commands: wait SECONDS | click NAME | tap X Z|NAME | swipe X Z|NAME X Z|NAME [SECONDS] | drag NAME | drop NAME | key NAME | show | quit";
+		public const string Help = "commands: wait SECONDS | click NAME | tap X Z|NAME | swipe X Z|NAME X Z|NAME [SECONDS] | hold X Z|NAME SECONDS [X Z|NAME] | drag NAME | drop NAME | key NAME | show | quit";
 
 		/// <summary>Runs commands until quit or the end of input.</summary>
 		public static void Run(TextReader input)
@@ -41,19 +41,23 @@ namespace StandIn
 					break;
 				case "tap":
 				case "swipe":
+				case "hold":
 					{
 						// tap A: a finger down and up at A. swipe A B [SECONDS]: the mouse pressed at A, moved to B, held there
-						// SECONDS (default none), released. A point is "X Z" (the world point under the main camera) or a NAME
-						// (that object, seen through the camera of highest depth that draws its layer).
+						// SECONDS (default none), released. hold A SECONDS [B]: a finger down at A, kept still SECONDS, then drawn
+						// to B if given (as swipe draws it: the mouse alone, so the camera does not pan), lifted. A point is "X Z"
+						// (the world point under the main camera) or a NAME (that object, seen through the camera of highest depth
+						// that draws its layer).
 						string[] t = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 						int at = 0;
 						Vector3? a = Point(t, ref at), b = w[0] == "swipe" ? Point(t, ref at) : null;
-						if (a == null || (w[0] == "swipe" && b == null)) { Engine.Log("no such point to touch: " + arg); break; }
-						Input.Press(a.Value, w[0] == "tap");
+						if (a == null || (w[0] == "swipe" && b == null) || (w[0] == "hold" && at == t.Length)) { Engine.Log("no such point to touch: " + arg); break; }
+						Input.Press(a.Value, w[0] != "swipe");
 						Engine.Step();
+						if (w[0] == "hold") { Engine.Run(float.Parse(t[at++], CultureInfo.InvariantCulture)); b = Point(t, ref at); }
 						if (b != null)
 						{
-							Input.Move(b.Value);
+							Input.Move(b.Value, false);
 							Engine.Step();
 							if (at < t.Length) Engine.Run(float.Parse(t[at], CultureInfo.InvariantCulture));
 						}

@@ -175,11 +175,11 @@ namespace UnityEngine
 			mousePosition = p; down.Add(0); held.Add(0); Input.finger = finger;
 			touches.Clear(); if (finger) touches.Add(new Touch { position = p, phase = TouchPhase.Began, tapCount = 1 });
 		}
-		/// <summary>The finger (or the mouse) moves to the point, held.</summary>
-		public static void Move(Vector2 p)
+		/// <summary>The finger (or the mouse) moves to the point, held; the mouse alone (the finger off the glass) unless finger.</summary>
+		public static void Move(Vector2 p, bool finger = true)
 		{
-			Vector2 d = p - (Vector2)mousePosition; mousePosition = p; held.Add(0);
-			touches.Clear(); if (finger) touches.Add(new Touch { position = p, deltaPosition = d, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Engine.FrameTime });
+			Vector2 d = p - (Vector2)mousePosition; mousePosition = p; held.Add(0); Input.finger &= finger;
+			touches.Clear(); if (Input.finger) touches.Add(new Touch { position = p, deltaPosition = d, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Engine.FrameTime });
 		}
 		/// <summary>The finger (or the mouse button) lifts where it is.</summary>
 		public static void Release()

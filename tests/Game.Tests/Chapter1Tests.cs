@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>Levels 1-2A, 1-4, 1-5 and 1-8, each reached from the map's enemy (a profile whose first level is won) and
 /// played to its end: 1-2A lost and won, 1-4 and 1-5 won (Swordsmen trained at their Temples; 1-5 with
-/// well-equipped heroes), 1-8 won by play (well-equipped heroes, HammerThrowers that reach the EN3 on the wall).</summary>
+/// well-equipped heroes), 1-8 won by play (well-equipped heroes, HammerThrowers that reach the EN3 on the wall); and 1-2A's
+/// group, gathered by a held touch.</summary>
 public class Chapter1Tests
 {
 	const string To12A = "tap -10 -20;wait 5;tap -4 -5.5;wait 5.97;click fight;wait 8";
@@ -44,6 +45,23 @@ public class Chapter1Tests
 				+ "tap Avery;swipe Avery -18 -18;tap Jessie;swipe Jessie -42 -25;tap Aaron;swipe Aaron -26 -20;"
 				+ string.Concat(Enumerable.Repeat(train + "wait 4;show;", 28)) + "wait 10;show;click closeBtn;wait 4");
 			play.Victory(seen, 1);
+		}
+	}
+
+	[Fact]
+	public void InLevel12AAHeldTouchOnAveryGathersHerGroupADragOrdersItAndTheGroupHintGoesOnceAGroupIsSelected()
+	{
+		using (Play play = Play.Unlocked(1))
+		{
+			// The Temple's rally point by Avery's farm, three Swordsmen trained; a tap first, as the farm under Avery is picked
+			// every other touch. The group, gathered and idle again, brings up the hint, which a second held touch takes away.
+			string seen = play.Run(Play.ToTheMap + To12A + ";swipe Avery -20.06 -12.34;swipe Aaron -21.56 0.06;swipe Jessie -24.78 -16.68;wait 10;"
+				+ Dismiss + "wait 8;swipe Aaron -19 -8;swipe -21.56 0.06 -19 -8;" + BattleTests.TrainAt("-21.56 0.06", "A1", 3)
+				+ "wait 15;tap Avery;hold Avery 1 -8 -4;wait 8;show;" + Dismiss + "wait 1;hold Avery 1.5;show");
+			string[] moved = EquipmentTests.FirstShow(seen);
+			Assert.Equal(2, moved.Count(l => l.StartsWith("Swordsman @") && System.Math.Abs(Play.Position(new[] { l }, "Swordsman")[0] + 5) < 3));
+			Assert.Contains(moved, l => l.Trim().StartsWith("shoushi2 @"));
+			Assert.DoesNotContain(Play.LastShow(seen), l => l.Trim().StartsWith("shoushi2 @"));
 		}
 	}
 
