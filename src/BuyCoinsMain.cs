@@ -72,7 +72,7 @@ public class BuyCoinsMain : MonoBehaviour
     {
         // Drops the shop's own camera below the others.
         uic.camera.depth = -1;
-        float maxr = 0;
+        float maxr = float.MinValue;
         UICamera maxuic=null;
         foreach (UICamera myuic in Array)
         {
