@@ -234,7 +234,7 @@ public class BuyItemTit : MonoBehaviour {
 		float 	depth=0f;
 		UICamera camera=null;
 		foreach(UICamera g in Array){
-			if(g!=null && g.gameObject.GetInstanceID() != gameObject.GetInstanceID() && depth<g.camera.depth){
+			if(g!=null && g.gameObject.GetInstanceID() != gameObject.GetInstanceID() && (camera==null || depth<g.camera.depth)){
 				
 				depth=g.camera.depth;
 				camera=g;
