@@ -141,8 +141,8 @@ public class CameraScript : MonoBehaviour
 		SwordsManDeathSoundLenght=SwordsManDeathSound.Length;
         HMsSoundLenght = HMsSound.Length;
 
-		// nowdistance starts from the inspector field of view, not from baseView. The first pinch
-		// step works from that value while the camera shows the tween value.
+		// nowdistance is first read from the inspector field of view and set to baseView below,
+		// once the device's base view is known.
 		nowdistance = cam.fieldOfView;
 
 
@@ -167,6 +167,7 @@ public class CameraScript : MonoBehaviour
         // basepanSpeed and tepview are taken after this point so they match the device's base
         // view.
         cam.fieldOfView = baseView;
+        nowdistance = baseView;
 
         basepanSpeed = panSpeed;
 
