@@ -165,6 +165,12 @@ public class CharecterBaseScript : MonoBehaviour {
 	public bool canzhuanquan;
 	private float zhuanquan;
 	public PlayerItem _PlayerItem{get;set;}
+	private bool hasBaseStats;
+	private float baseNavSpeed;
+	private float baseDamage;
+	private float baseDamageLv;
+	private float basePhysicalResist;
+	private float baseMagicResist;
 	private void Awake(){
 		name = name.Replace ("(Clone)", string.Empty);
 		thischarter = GetComponent<CharecterBaseScript>();
@@ -543,8 +549,20 @@ public class CharecterBaseScript : MonoBehaviour {
 	}
 	//当前物品
 	public void getItemValue(){
+		if (!hasBaseStats) {
+			hasBaseStats = true;
+			baseNavSpeed = NavAge.speed;
+			baseDamage = damage;
+			baseDamageLv = damageLv;
+			basePhysicalResist = PhysicalResist;
+			baseMagicResist = MagicResist;
+		}
 		// getHeroInfo must run first, because it resets every stat that this method then adds to.
 		getHeroInfo();
+		damage = baseDamage;
+		damageLv = baseDamageLv;
+		PhysicalResist = basePhysicalResist;
+		MagicResist = baseMagicResist;
 		
 		 #region HPValue价值-----------------------------------
 		if (_PlayerItem.weapon.HPValue >= 1){
@@ -581,8 +599,8 @@ public class CharecterBaseScript : MonoBehaviour {
 			attackValueL += _PlayerItem.weapon.attackValueL;
 		}else if(_PlayerItem.weapon.attackValueL>0 && _PlayerItem.weapon.attackValueL<1){
 			// A fractional low-attack bonus on the weapon goes to damageLv. On the other slots, a
-			// flat bonus goes to damage, not to attackValueL. damage and damageLv are never reset
-			// here, so they build up across repeated calls such as level-ups.
+			// flat bonus goes to damage, not to attackValueL. damage and damageLv restart from
+			// their first-call values on every call.
 			damageLv += _PlayerItem.weapon.attackValueL;
 		}
 		if (_PlayerItem.headItem.attackValueL >= 1){
@@ -735,8 +753,8 @@ public class CharecterBaseScript : MonoBehaviour {
 		#endregion
 		
 		#region PhysicalResist-----------------------------------
-		// Only positive resist bonuses are added. Resists are not reset by getHeroInfo, so they
-		// build up on each call.
+		// Only positive resist bonuses are added. Resists restart from their first-call values
+		// on every call.
 		if (_PlayerItem.weapon.PhysicalResist> 0){
 			PhysicalResist += _PlayerItem.weapon.PhysicalResist;
 		}
@@ -925,9 +943,8 @@ public class CharecterBaseScript : MonoBehaviour {
 			// for allies she could reach.
 			detectionDistance = attackDistance;
 		}
-		// This multiplies the agent's current speed, not a stored base, so every call compounds. A
-		// speedValue of 1.08 applied twice gives about 1.166 times the original speed.
-		NavAge.speed = NavAge.speed * speedValue;
+		// This scales the agent speed stored on the first call, so repeated calls do not compound.
+		NavAge.speed = baseNavSpeed * speedValue;
 	}
 	/// <summary>
 	/// Flips only on a real change of direction. Crystals never flip. Attack picks a fresh random
@@ -2811,12 +2828,13 @@ public class CharecterBaseScript : MonoBehaviour {
 
 		}
 		// Reaching ExpBase raises Lv by one, and the surplus experience is discarded. The Exp
-		// field is not reset here, while the saved record writes experience as 0.
+		// field is reset to 0, matching the saved record.
 		if (Exp + tepaddedExp < ExpBase) {
 			Exp += tepaddedExp;
 	
 		} else {
 			Lv++;
+			Exp = 0;
 			// HeroInfo entries are comma-separated strings. getHeroInfo reads only the first field
 			// as the level.
 			Global.HeroInfo[Chartcer.ToString()] = Lv.ToString () + ",0,0";
