@@ -639,7 +639,7 @@ public class CharecterPiker : MonoBehaviour {
 				
 				foreach(RaycastHit hit in hitHd){
 					
-					if(hit.collider != null && hit.collider.gameObject.layer == 10) {
+					if(hit.collider != null && ((1 << hit.collider.gameObject.layer) & layerMask) != 0) {
 						
 						charsc =( CharecterBaseScript )hit.collider.gameObject.GetComponent( "CharecterBaseScript" );
 						
@@ -1313,7 +1313,7 @@ public class CharecterPiker : MonoBehaviour {
 			// this press.
 			if(ispikered && pikeredCharcter != null) {
 				
-				if(pikeredCharcter.layer == 10) {
+				if(((1 << pikeredCharcter.layer) & layerMask) != 0) {
 					
 					if(Input.touchCount == 1) {
 						touch = Input.GetTouch(0);
@@ -1446,10 +1446,10 @@ public class CharecterPiker : MonoBehaviour {
 		if(!islined) {
 			
 			// Gathering starts 20 below the picked unit and sweeps a radius-6 sphere 50 units
-			// upward through layer 10, so it collects units around the unit regardless of height.
+			// upward through the own-unit layer, so it collects units around the unit regardless of height.
 			Vector3 tpe = new Vector3(pikeredCharcter.transform.position.x,pikeredCharcter.transform.position.y-20,pikeredCharcter.transform.position.z);
 			
-			hitHd = Physics.SphereCastAll(tpe,6.0f,Vector3.up,50,1 << 10);
+			hitHd = Physics.SphereCastAll(tpe,6.0f,Vector3.up,50,layerMask);
 			
 			tephitHd.Clear();
 			
