@@ -50,7 +50,7 @@ public class EN4Attack : MonoBehaviour {
 			// The shake is applied to the camera's parent object.
 			iTween.ShakePosition(cam.transform.parent.gameObject, new Vector3(1f, 1f, 1f), 0.68f);
 			if (Global.SoundEff)
-				audio.PlayOneShot(bomb);
+				AudioSource.PlayClipAtPoint(bomb, transform.position);
 			Instantiate(boom, transform.position, Quaternion.identity);
 			Destroy(gameObject);
 		}
