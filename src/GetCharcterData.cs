@@ -10,13 +10,14 @@ public class GetCharcterData
     }
 
     /// <summary>
-    /// Shared instance that is reset by init. Every branch except Swordsman replaces it with a new
-    /// object. An unmatched character returns the initialized shared object.
+    /// Instance that is replaced on each call and reset by init. Every branch replaces it with a new
+    /// object. An unmatched character returns the freshly initialized object.
     /// </summary>
     private static PlayerInfo tep = new PlayerInfo();
 
     public static PlayerInfo GetData(CharecterEnum charcter, int lv)
     {
+        tep = new PlayerInfo();
         tep.init();
         if (charcter == CharecterEnum.Avery)
         {
@@ -182,11 +183,11 @@ public class GetCharcterData
     }
 
     /// <summary>
-    /// Writes to the shared static instance instead of a new object, so returned Swordsman data is
-    /// the same object each call. Any earlier result is overwritten.
+    /// Returns a new object on each call, so earlier results are not overwritten.
     /// </summary>
     static PlayerInfo getSwordsman(int lv)
     {
+        PlayerInfo tep = new PlayerInfo();
         if (lv <= 4)
         {
             // Cubic up to lv 4, then linear. 4³·99 = 6336, which is where the linear part starts,
