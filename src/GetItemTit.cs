@@ -78,10 +78,10 @@ public class GetItemTit : MonoBehaviour {
 	/// </summary>
 	private void Behitdone(){
 		uic.camera.depth=-1;
-		float 	depth=0f;
+		float 	depth=float.NegativeInfinity;
 		UICamera camera=null;
 		foreach(UICamera g in Array){
-			if(g!=null && g.gameObject.GetInstanceID() != gameObject.GetInstanceID() && depth<g.camera.depth){
+			if(g!=null && g!=uic && g.gameObject.GetInstanceID() != gameObject.GetInstanceID() && depth<g.camera.depth){
 				
 				depth=g.camera.depth;
 				camera=g;
