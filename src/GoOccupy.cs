@@ -30,6 +30,7 @@ public class GoOccupy : MonoBehaviour
 			}else{
 				if (!mychart.isgooccupy) {
 					todo(isContinue,thespecal);
+					yield break;
 				}
 			}
 		}else{
@@ -40,6 +41,7 @@ public class GoOccupy : MonoBehaviour
 					Destroy(this);
 				}else{
 					todo(isContinue,thespecal);
+					yield break;
 				}
 			}else if(mychart.targetGameobject == null && mychart.currentStatus == CharecterStatusEnum.Idle)
 			{
@@ -49,6 +51,7 @@ public class GoOccupy : MonoBehaviour
 					Destroy(this);
 				}else{
 					todo(isContinue,thespecal);
+					yield break;
 				}
 			}
 		}
