@@ -646,6 +646,8 @@ public class HeroItemShow : MonoBehaviour {
             critical = TemplateData.critical;
             PhysicalResist = 0;
             MagicResist = 0;
+            damage = 0;
+            damageLv = 0;
         }
         else
         {
