@@ -575,9 +575,9 @@ public class ItemSlot : MonoBehaviour
 
 
 
-                                    // This runs after setItem cleared the cell, so it writes the
-                                    // empty item's INo with level 0 rather than an empty string.
-                                    Global.Items[slot] = TItem.INo + "," + itLv;
+                                    // This runs after setItem cleared the cell, so it writes an
+                                    // empty string, as for any emptied cell.
+                                    Global.Items[slot] = string.Empty;
                                     ES2.Save(Global.Items, "Global.Items"
                                          , Global.JiaMisettings);
 
