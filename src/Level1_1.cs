@@ -281,15 +281,15 @@ public class Level1_1 :MonoBehaviour
     private Vector3 originCame;
 
     /// <summary>
-    /// Only x and y are compared, and both are cast to int first. For example, -27.97 and -27.2
+    /// Only x and z are compared, and both are cast to int first. For example, -27.97 and -27.2
     /// both truncate to -27 and count as "not moved". Since y is fixed at 65, a pan has to cross a
-    /// whole unit in x before the hint closes.
+    /// whole unit in x or z before the hint closes.
     /// </summary>
     IEnumerator checkcamMove()
     {
 
 
-        if ((int)originCam.x == (int)cm.transform.position.x && (int)originCam.y == (int)cm.transform.position.y)
+        if ((int)originCam.x == (int)cm.transform.position.x && (int)originCam.z == (int)cm.transform.position.z)
         {
 
             yield return new WaitForSeconds(0.5f);;
