@@ -60,10 +60,10 @@ public class OptionsTit : MonoBehaviour {
 	
 	void Behitdone()
 	{
-		// Restores input to the highest UI camera above depth 0, then destroys the popup after a
+		// Restores input to the highest remaining UI camera, then destroys the popup after a
 		// short delay.
 		uic.camera.depth = -1;
-		float maxdepth = 0;
+		float maxdepth = float.MinValue;
 		UICamera maxdepthCamera = null;
 		foreach (UICamera _camera in Array)
 		{
