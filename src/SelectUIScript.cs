@@ -477,7 +477,7 @@ public class SelectUIScript : MonoBehaviour {
             StopCoroutine("getCharcerInfo");
 	        foreach (Transform t in pkchater.allChildren)
 	        {
-	            if (t!=null && t.gameObject.layer != 23)
+	            if (t!=null && t.gameObject.layer != 23 && t.gameObject.layer != 4)
 	            {
 	                t.gameObject.layer = pkchater.gameObject.layer;
 	            }
