@@ -50,7 +50,7 @@ public class ShenBinUpgrade : MonoBehaviour {
 	/// </summary>
 	private void Behitdone(){
 		uic.camera.depth=-1;
-		float max = 0;
+		float max = float.NegativeInfinity;
 		UICamera Value=null;
 		foreach(UICamera cma in Array){
 			if(cma!=null&&cma.gameObject.GetInstanceID()!=this.gameObject.GetInstanceID()&&cma.transform.parent.gameObject.name!="EquipmentAndShop"){
