@@ -382,10 +382,9 @@ public class TempleUI : MonoBehaviour
                     gotoPostion.x = UnityEngine.Random.Range(min.x, min.x + (max.x - min.x) * 0.33f);
                     gotoPostion.z = UnityEngine.Random.Range(min.z, max.z);
                 }
+                ttep.runto(gotoPostion, 0, false);
             }
-            // When getzhouwei found an enemy, gotoPostion is not recomputed and still holds the
-            // last spawn's target.
-            ttep.runto(gotoPostion, 0, false);
+            // When getzhouwei found an enemy, the fighter keeps its attack order and does not walk.
         }
     }
 
@@ -417,14 +416,14 @@ public class TempleUI : MonoBehaviour
 
     private bool getzhouwei()
     {
-        // Distances are taken from the panel's own position, not from the building's.
-        Collider[] colliders = Physics.OverlapSphere(this.transform.position, 10f, ttep.FindLayer);// 碰撞范围
+        // Distances are taken from the spawned fighter's position.
+        Collider[] colliders = Physics.OverlapSphere(zhObj.transform.position, 10f, ttep.FindLayer);// 碰撞范围
         if (colliders.Length > 0)
         {
             ttep.nowstatus = 5;
 
             odistance = Mathf.Infinity;
-            posde = this.transform.position;
+            posde = zhObj.transform.position;
 
             foreach (Collider collider in colliders)
             {
