@@ -430,14 +430,14 @@ public class UpgradeItemTit : MonoBehaviour
     /// <summary>
     /// Runs when the close animation finishes. Sets this camera's depth to -1, then enables the
     /// remaining camera with the highest depth so input goes back to the screen underneath. Cameras
-    /// destroyed in the meantime are skipped. maxi starts at 0, so if every other camera has depth
-    /// 0 or below, none is re-enabled.
+    /// destroyed in the meantime are skipped. maxi starts below any depth, so a camera is
+    /// re-enabled whatever the depths are.
     /// </summary>
     void Behitdone()
     {
         uic.camera.depth = -1;
 
-        float maxi = 0f;
+        float maxi = float.NegativeInfinity;
         UICamera uaa = null;
         foreach (UICamera u in Array)
         {
