@@ -114,10 +114,10 @@ public class UpgradeShenBinTit : MonoBehaviour {
 		iTween.ScaleTo(this.pn.gameObject, iTween.Hash("x", 1.0e-05, "y", 1.0e-05, "time",.2,"EaseType","easeInOutExpo","onComplete","Behitdone","onCompleteTarget",gameObject));
 	}
 	void Behitdone(){
-		// A camera at -1 can never be picked below, because the search starts at depth 0 and needs
-		// a strictly greater depth. So cameras at depth 0 or lower are never re-enabled.
+		// This popup's camera drops to -1, and the highest other UICamera, whatever its depth, is
+		// re-enabled below.
 		this.uic.camera.depth = -1;
-		float depth = 0;
+		float depth = float.NegativeInfinity;
 		UICamera temp = null;
 		foreach(UICamera item in Array){
 			if(item != null && item.gameObject.GetInstanceID() != gameObject.GetInstanceID()&&depth < item.camera.depth){
