@@ -69,6 +69,10 @@ public class duihuakuang : MonoBehaviour {
             {
                 max = _camera.camera.depth;
             }
+            if (_camera.enabled)
+            {
+                enabledCameras.Add(_camera);
+            }
             _camera.enabled = false;
         }
 		uic.enabled = true;
@@ -80,6 +84,7 @@ public class duihuakuang : MonoBehaviour {
 	UICamera[] Array;
 	Camera uca;
 	float max;
+	ArrayList enabledCameras = new ArrayList();
 
 	/// <summary>
 	/// The portrait sprite is built as "&lt;character&gt;_&lt;expression&gt;", so an empty
@@ -211,23 +216,16 @@ public class duihuakuang : MonoBehaviour {
         //开启以前打开的摄像机
 
         uic.camera.depth = -1;
-        float maxdepth = 0;
-        UICamera maxdepthCamera = null;
          foreach (UICamera _camera in Array)
         {
             if (_camera != null && _camera.gameObject.GetInstanceID() != gameObject.GetInstanceID())
             {
-                if(maxdepth < _camera.camera.depth){
-                    maxdepth = _camera.camera.depth;
-                    maxdepthCamera = _camera;
+                if(enabledCameras.Contains(_camera)){
+                    _camera.enabled = true;
                 }
             }
 
         }
-         if (maxdepthCamera != null)
-         {
-             maxdepthCamera.enabled = true;
-         }
 
          Destroy(gameObject);
     }
