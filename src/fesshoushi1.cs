@@ -821,9 +821,9 @@ public class fesshoushi1 : MonoBehaviour
 
 			// Survivors walk back to near their spawn points so the arriving Jessie is not
 			// attacked right away.
-			enno1.runto (new Vector3 (62.53365f, 3.250000f, 25.93830f), 0, false);
-			enno2.runto (new Vector3 (66.54209f, 3.250000f, 18.40000f), 0, false);
-			enno3.runto (new Vector3 (71.68840f, 3.250000f, 20.30000f), 0, false);
+			if (enno1 != null) enno1.runto (new Vector3 (62.53365f, 3.250000f, 25.93830f), 0, false);
+			if (enno2 != null) enno2.runto (new Vector3 (66.54209f, 3.250000f, 18.40000f), 0, false);
+			if (enno3 != null) enno3.runto (new Vector3 (71.68840f, 3.250000f, 20.30000f), 0, false);
 			enno4.runto (new Vector3 (66.21088f, 3.250000f, 23.90000f), 0, false);
 			en2no1.runto (new Vector3 (62.27140f, 3.250000f, 12f), 0, false);
 
@@ -853,15 +853,13 @@ public class fesshoushi1 : MonoBehaviour
 
 	IEnumerator checkJessie ()
 	{
-		// Floors Jessie's HP at 13 once; after the first clamp the loop ends, so later damage is
-		// not held.
+		// Floors Jessie's HP at 13 every 0.05 s, so later damage is held as well.
 		if (Jessie.HPValue <= 13.00f) {
 			Jessie.HPValue = 13.00f;
 		
-		} else {
-			yield return new WaitForSeconds (0.05f);
-			StartCoroutine ("checkJessie");
 		}
+		yield return new WaitForSeconds (0.05f);
+		StartCoroutine ("checkJessie");
 
 
 	}
