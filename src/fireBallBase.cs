@@ -55,7 +55,6 @@ public class fireBallBase : MonoBehaviour {
       }
       isgo = false;
       StopCoroutine("hammerget");
-      StopCoroutine("catchemeny");
       yield return new WaitForSeconds(.3f);
       gameObject.SetActive(false);
     } else {
