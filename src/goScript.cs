@@ -362,7 +362,7 @@ public class goScript : MonoBehaviour {
                 if (piker.pikedCScript.Chartcer != CharecterEnum.Jessie)
                 {
                     lockObj.SetActive(false);
-                    if (piker.psDe != null)
+                    if (piker.psDe != null && tep != null)
                     {
                         // tep is the last character locked or unlocked above.
                         piker.psDe.SendMessage("init", tep.detectionDistance);
