@@ -179,8 +179,8 @@ public class storyLine2_4 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After gametime seconds every spawner and the timeline are stopped, so later timeline steps
-	/// (including setting chubinflish) never run if gametime runs out first.
+	/// After gametime seconds every spawner and the timeline are stopped; if the timeline had not
+	/// finished yet, chubinflish is set and the level-over check is started here instead.
 	/// </summary>
 	IEnumerator gameTime() {
 		yield return new WaitForSeconds(gametime);
@@ -191,6 +191,10 @@ public class storyLine2_4 : MonoBehaviour {
 		StopCoroutine("addEN5");
 		StopCoroutine("En1Boss2");
 		StopCoroutine("timeline");
+		if (!chubinflish) {
+			chubinflish = true;
+			StartCoroutine("levelOver");
+		}
 	}
 
 	IEnumerator timeline() {
