@@ -477,14 +477,13 @@ public class storyLine2_8 : MonoBehaviour
         // later only skips the dialogue if something else set it meanwhile.
         Global.iszhanting = true;
 
-        // The frozen units are killed here after a 3 second wait; this pass has no lower x bound,
-        // so every living non-crystal team member with x below 279 dies, not only those caught on
-        // the bridge.
+        // The frozen units are killed here after a 3 second wait; this pass uses the same x range
+        // as the freeze pass, so only living non-crystal team members on the bridge die.
         foreach (CharecterBaseScript tep in Global.myteam)//判断击杀冰中人物
         {
             if (tep != null)
             {
-                if (tep.transform.position.x < 279.0f && tep.HPValue > 0.0f && tep.Chartcer != CharecterEnum.Crystal)
+                if (tep.transform.position.x > 196.7137f && tep.transform.position.x < 279.0f && tep.HPValue > 0.0f && tep.Chartcer != CharecterEnum.Crystal)
                 {
                     tep.behit(9999, null,null,Resist.Physical);
                 }
