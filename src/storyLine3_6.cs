@@ -210,6 +210,10 @@ public class storyLine3_6 : MonoBehaviour
 		StopCoroutine ("addEN6");
 		StopCoroutine ("En1Boss2");
 		StopCoroutine ("timeline");
+		if (!chubinflish) {
+			chubinflish = true;
+			StartCoroutine ("levelOver");
+		}
 	}
 	IEnumerator timeline ()
 	{
