@@ -75,7 +75,7 @@ public class TitAlert : MonoBehaviour
 	{
 		// Drop own depth so the search below does not pick this camera.
 		uic.camera.depth = -1f;
-		float cd = 0;
+		float cd = float.MinValue;
 		UICamera de = null;
 		foreach (UICamera c in Array)
 			{

@@ -60,15 +60,14 @@ public class TitNOmoney : MonoBehaviour {
 	float max = 0;
 	
 		/// <summary>
-		/// Re-enables the deepest remaining camera with depth above 0; if none qualifies, nothing
-		/// is re-enabled.
+		/// Re-enables the deepest remaining camera, whatever its depth.
 		/// </summary>
 		private void Behitdone()
 	{
 		
 		uic.camera.depth = -1f;
 		
-		float cd=0;
+		float cd=float.MinValue;
 		UICamera de=null;
 		foreach(UICamera c in Array){
 			

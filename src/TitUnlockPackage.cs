@@ -91,7 +91,7 @@ public class TitUnlockPackage : MonoBehaviour {
 		// Lower own depth first so the highest other camera wins the re-enable search.
 		uic.camera.depth = -1f;
 		
-		float cd=0;
+		float cd=float.MinValue;
 		UICamera de=null;
 		foreach(UICamera c in Array){
 			

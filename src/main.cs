@@ -105,7 +105,7 @@ public class main : MonoBehaviour {
 		}
 		void Behitdone(){
 			this.uic.camera.depth = -1;
-			float depth = 0;
+			float depth = float.MinValue;
 			UICamera temp = null;
 			foreach(UICamera item in Array){
 				if(item != null && item.gameObject.GetInstanceID() != this.gameObject.GetInstanceID()&&depth < item.camera.depth){
