@@ -149,6 +149,28 @@ public class BattleTests
 		}
 	}
 
+	/// <summary>A level-up in battle starts the next level's experience afresh and puts the gear's resist and speed on once.</summary>
+	[Fact]
+	public void ALevelUpInBattleStartsTheNextLevelsExperienceAfreshAndAppliesTheGearOnce()
+	{
+		using (Play play = Play.Unlocked(1))
+		{
+			play.Edit("Global.Items_Avery", "26", "clothINo");
+			InBattle(play, avery =>
+			{
+				float resist = avery.PhysicalResist, speed = avery.NavAge.speed;
+				avery.addExp(50, avery.Lv);
+				avery.addExp(avery.ExpBase, avery.Lv);
+				int lv = avery.Lv;
+				avery.addExp(avery.ExpBase - 10, avery.Lv);
+				Assert.Equal(2, lv);
+				Assert.Equal(lv, avery.Lv);
+				Assert.Equal(resist, avery.PhysicalResist);
+				Assert.Equal(speed, avery.NavAge.speed);
+			});
+		}
+	}
+
 	[Fact]
 	public void AHitLosesTheDefenceAndTheResistOfItsKindAndACriticalDoublesIt()
 	{
