@@ -61,6 +61,11 @@ public class EquipmentTests
 			Assert.Contains("sprite WeaponNone", Line(off, "WeaponSlot", 0, 1));
 			Assert.Equal("0", play.Saved("Global.Items_Avery").GetProperty("weapINo").GetString());
 			Assert.Equal("2,0", play.Saved("Global.Items").GetProperty("2").GetString());
+
+			// Worn again from the bag onto the empty slot: the cell it leaves is saved as free.
+			play.Run(Open + "drag ItemSlot(Clone)#2;drop WeaponSlot;wait 0.5");
+			Assert.Equal("2", play.Saved("Global.Items_Avery").GetProperty("weapINo").GetString());
+			Assert.Equal("", play.Saved("Global.Items").GetProperty("2").GetString());
 		}
 	}
 
