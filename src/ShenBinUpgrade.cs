@@ -66,7 +66,7 @@ public class ShenBinUpgrade : MonoBehaviour {
 		// If the enemy camera exists it gets input back instead, and home input stays blocked.
 		GameObject objectdev = GameObject.Find ("ENEMYCamera");
 		if(objectdev!=null){
-			UICamera uidv=((GameObject)objectdev).GetComponent<UICamera>();
+			UICamera uidv=objectdev.GetComponent<UICamera>();
 			uidv.enabled=true;
 			
 		}else{

@@ -112,7 +112,7 @@ public class storyLine1_4 : MonoBehaviour
         MonsterPiont[32] = new Vector3(-36.65234f, 4f, 32.29156f);      
         // The camera is looked up by object name here, before Start uses it for the end-of-level
         // zoom.
-        cm = ((GameObject)GameObject.Find("MainCamera")).GetComponent<CameraScript>();
+        cm = GameObject.Find("MainCamera").GetComponent<CameraScript>();
         cm.transform.position = new Vector3(-28.55059f, 65f, -92.71163f);
     }
     // Use this for initialization 
