@@ -119,8 +119,8 @@ public class main : MonoBehaviour {
 		// When an ENEMYCamera exists, its input is restored and cancaozuo stays false.
 		GameObject enemyCame = GameObject.Find("ENEMYCamera");
 		if(enemyCame !=null){
-			UICamera eeeenemyc = enemyCame.GetComponent<UICamera>();
-			eeeenemyc.enabled = true;
+			UICamera enemyUic = enemyCame.GetComponent<UICamera>();
+			enemyUic.enabled = true;
 		}else{
 			Global.cancaozuo = true;
 		}
