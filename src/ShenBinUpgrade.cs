@@ -50,7 +50,7 @@ public class ShenBinUpgrade : MonoBehaviour {
 	/// </summary>
 	private void Behitdone(){
 		uic.camera.depth=-1;
-		float max = 0;
+		float max = float.NegativeInfinity;
 		UICamera Value=null;
 		foreach(UICamera cma in Array){
 			if(cma!=null&&cma.gameObject.GetInstanceID()!=this.gameObject.GetInstanceID()&&cma.transform.parent.gameObject.name!="EquipmentAndShop"){
@@ -66,7 +66,7 @@ public class ShenBinUpgrade : MonoBehaviour {
 		// If the enemy camera exists it gets input back instead, and home input stays blocked.
 		GameObject objectdev = GameObject.Find ("ENEMYCamera");
 		if(objectdev!=null){
-			UICamera uidv=((GameObject)objectdev).GetComponent<UICamera>();
+			UICamera uidv=objectdev.GetComponent<UICamera>();
 			uidv.enabled=true;
 			
 		}else{

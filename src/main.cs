@@ -105,7 +105,7 @@ public class main : MonoBehaviour {
 		}
 		void Behitdone(){
 			this.uic.camera.depth = -1;
-			float depth = 0;
+			float depth = float.MinValue;
 			UICamera temp = null;
 			foreach(UICamera item in Array){
 				if(item != null && item.gameObject.GetInstanceID() != this.gameObject.GetInstanceID()&&depth < item.camera.depth){
@@ -119,8 +119,8 @@ public class main : MonoBehaviour {
 		// When an ENEMYCamera exists, its input is restored and cancaozuo stays false.
 		GameObject enemyCame = GameObject.Find("ENEMYCamera");
 		if(enemyCame !=null){
-			UICamera eeeenemyc = enemyCame.GetComponent<UICamera>();
-			eeeenemyc.enabled = true;
+			UICamera enemyUic = enemyCame.GetComponent<UICamera>();
+			enemyUic.enabled = true;
 		}else{
 			Global.cancaozuo = true;
 		}
