@@ -37,7 +37,7 @@ public class StoreContent : MonoBehaviour
 			int ItemCount = 0;
 			Bounds bound = new Bounds ();
 
-			for ( int r = 0; r < maxRows; ++r )
+			for ( int r = 0; r < maxRows && ItemCount < maxItemCount; ++r )
 			{
 				for ( int c = 0; c < maxColumns; ++c )
 				{
